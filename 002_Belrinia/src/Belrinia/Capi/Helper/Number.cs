@@ -1,0 +1,17 @@
+using Belrinia.Capi;
+using Belrinia.Capi.Structures;
+
+namespace Belrinia.Capi.Helper
+{
+	public static class Number
+	{
+		public static string GetAreaCode(string number, BitArray bitArray)
+		{
+			return "";
+		}
+
+		private static void RemoveLeadingZeros(BitArray bitArray)
+		{
+		}
+	}
+}

@@ -1,0 +1,25 @@
+namespace Belrinia.Capi.Structures
+{
+	public class AdditionalInfo : DataStructure
+	{
+		#region [ Constructors ] --------------------
+
+		public AdditionalInfo()
+		{
+		}
+
+		public AdditionalInfo(byte[] buffer)
+		{
+		}
+
+		#endregion
+
+		protected override void ReadMessageData()
+		{
+		}
+
+		protected override void WriteMessageData()
+		{
+		}
+	}
+}

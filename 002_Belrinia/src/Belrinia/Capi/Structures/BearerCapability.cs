@@ -1,0 +1,21 @@
+namespace Belrinia.Capi.Structures
+{
+	public class BearerCapability : DataStructure
+	{
+		#region [ Constructors ] --------------------
+
+		public BearerCapability()
+		{
+		}
+
+		public BearerCapability(byte[] buffer)
+		{
+		}
+
+		#endregion
+
+		protected override void ReadMessageData()
+		{
+		}
+	}
+}

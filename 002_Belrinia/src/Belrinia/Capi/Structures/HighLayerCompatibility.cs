@@ -1,0 +1,15 @@
+using Belrinia.Capi;
+
+namespace Belrinia.Capi.Structures
+{
+  public class HighLayerCompatibility: DataStructure{
+    public HighLayerCompatibility() {
+    }
+
+    public HighLayerCompatibility(byte[] buffer) {
+    }
+
+    protected override void ReadMessageData() {
+    }
+  }
+}

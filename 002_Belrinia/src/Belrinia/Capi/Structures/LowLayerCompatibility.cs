@@ -1,0 +1,15 @@
+using Belrinia.Capi;
+
+namespace Belrinia.Capi.Structures
+{
+  public class LowLayerCompatibility: DataStructure {
+    public LowLayerCompatibility() {
+    }
+
+    public LowLayerCompatibility(byte[] buffer) {
+    }
+
+    protected override void ReadMessageData() {
+    }
+  }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.InteropServices;
+using Belrinia.Capi;
+
+namespace Belrinia.Capi.Structures
+{
+  [ComVisible(false)]
+  public class VoiceProtocol: BProtocol {
+    public VoiceProtocol() {
+    }
+  }
+}
