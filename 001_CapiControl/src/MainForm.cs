@@ -486,10 +486,10 @@ namespace CapiControl
                 for (int testIndex = 0; testIndex < this.numericUpDownCallsWithoutConnection.Value; testIndex ++)
                 {
                     // Connect and disconnect without connection
-                    Belrinia.Capi.CapiMessage_CONNECT_REQ messageCONNECT_REQ = new Belrinia.Capi.CapiMessage_CONNECT_REQ(this.capi, 1, "**21", "**21", Belrinia.Capi.Enumerations.CIPValue.AudioG711_64kBit);
+                    Belrinia.Capi.CapiMessage_CONNECT_REQ messageCONNECT_REQ = new Belrinia.Capi.CapiMessage_CONNECT_REQ(this.capi, 1, "**21", "**21", Belrinia.Capi.Enumerations.CIPValue.cipValueAudio3_1Khz);
                     // A send error, or no confirmation within 3000 ms, skips straight to the next
                     // call without the 2500 ms pause at the end of the loop.
-                    if (messageCONNECT_REQ.SendMessage() != (int)Belrinia.Capi.Enumerations.CapiResults.CAPI_NOERROR)
+                    if (messageCONNECT_REQ.SendMessage() != (int)Belrinia.Capi.Enumerations.CapiResults.Ok)
                         continue;
 
                     if (messageCONNECT_REQ.WaitForConfirmation(3000) == false)

@@ -1,4 +1,7 @@
 using System;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Threading;
 
 using Attributes;
 using Belrinia.Capi.Enumerations;
@@ -15,7 +18,7 @@ namespace Belrinia.Capi
         private bool disposedField;
 
         private IntPtr messageDataPointer;
-        private IntPtr messageBufferPointer;
+        internal IntPtr messageBufferPointer;
         private int messageBufferLength;
         private int writePosition;
         private byte[] readBufferField;
@@ -24,7 +27,8 @@ namespace Belrinia.Capi
         private CapiCommand commandField;
         private UInt16 messageNumberField;
         private byte subCommandField;
-        private byte appIDField;
+        private UInt16 appIDField;
+        private int addressField;
         private UInt16 resultField;
         private bool waitingForConfirmation;
         internal bool confirmationReceived;
@@ -36,12 +40,24 @@ namespace Belrinia.Capi
 
         public CapiMessage(ICapi application)
         {
-           
+            this.AttachApplication(application);
+            object[] attributes = this.GetType().GetCustomAttributes(typeof(CommandAttribute), false);
+            if (attributes.Length > 0)
+                this.commandField = (CapiCommand)((CommandAttribute)attributes[0]).Code;
         }
 
+        /// <summary>
+        /// Creates a message for the address of <paramref name="IndicationMessage"/>; a response
+        /// carries its message number. A plain CapiMessage built from an indication is its response.
+        /// </summary>
         public CapiMessage(ICapi application, CapiMessage IndicationMessage)
+            : this(application)
         {
-            
+            this.addressField = IndicationMessage.addressField;
+            if (this.commandField == CapiCommand.None && IndicationMessage.IsIndication)
+                this.commandField = IndicationMessage.Command | (CapiCommand)0x0100;
+            if (this.IsResponse)
+                this.messageNumberField = IndicationMessage.MessageNumber;
         }
 
         /// <summary>
@@ -53,48 +69,63 @@ namespace Belrinia.Capi
         /// <param name="plci">the PLCI of the message (may be zero, if not needed)</param>
         /// <param name="ncci">the NCCI of the message (may be zero, if not needed)</param>
         public CapiMessage(ICapi application, byte controller, byte plci, UInt16 ncci)
+            : this(application)
         {
-            
+            this.addressField = controller | (plci << 8) | (ncci << 16);
         }
 
         public CapiMessage(IntPtr messageData)
         {
-            
+            this.AttachMessageBuffer(messageData);
+        }
+
+        ~CapiMessage()
+        {
+            this.Dispose(false);
         }
 
         protected bool Disposed
         {
             get
             {
-                return true;
+                return this.disposedField;
             }
         }
 
         public void Dispose()
         {
-            
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
         }
 
         protected virtual void Dispose(bool disposing)
         {
-            
+            if (this.messageBufferPointer != IntPtr.Zero)
+                Marshal.FreeHGlobal(this.messageBufferPointer);
+            this.messageBufferPointer = IntPtr.Zero;
+            this.disposedField = true;
         }
 
+        /// <summary>
+        /// Copies the message that <paramref name="messageBuffer"/> points at and reads it.
+        /// </summary>
         internal void AttachMessageBuffer(IntPtr messageBuffer)
         {
-            
+            this.readBufferField = new byte[(UInt16)Marshal.ReadInt16(messageBuffer)];
+            Marshal.Copy(messageBuffer, this.readBufferField, 0, this.readBufferField.Length);
+            this.ReadMessage();
         }
 
         internal void AttachApplication(ICapi application)
         {
-            
+            this.applicationField = application;
         }
 
         public bool IsRequest
         {
             get
             {
-    return true;
+                return ((int)this.commandField >> 8) == 0x80;
             }
         }
 
@@ -102,7 +133,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return true;
+                return ((int)this.commandField >> 8) == 0x81;
             }
         }
 
@@ -110,7 +141,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return true;
+                return ((int)this.commandField >> 8) == 0x82;
             }
         }
 
@@ -118,7 +149,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return true;
+                return ((int)this.commandField >> 8) == 0x83;
             }
         }
 
@@ -126,13 +157,34 @@ namespace Belrinia.Capi
         {
             get
             {
-                return true;
+                return this.confirmationReceived;
             }
         }
 
         protected void Reset()
         {
-            
+            if (this.messageBufferPointer == IntPtr.Zero)
+                this.messageBufferPointer = Marshal.AllocHGlobal(BufferSize);
+            this.writePosition = 0;
+            this.messageBufferLength = 0;
+            this.confirmationReceived = false;
+            this.waitingForConfirmation = this.IsRequest;
+        }
+
+        /// <summary>
+        /// Parses the header of the received message and then its parameters.
+        /// </summary>
+        protected void ReadMessage()
+        {
+            if (this.readBufferField == null)
+                return;
+            this.readPosition = 0;
+            this.messageBufferLength = this.ReadWord();
+            this.appIDField = this.ReadWord();
+            this.commandField = (CapiCommand)this.ReadWord();
+            this.messageNumberField = this.ReadWord();
+            this.addressField = this.ReadDWord();
+            this.ReadMessageData();
         }
 
         /// <summary>
@@ -142,12 +194,45 @@ namespace Belrinia.Capi
 
         public int SendMessage()
         {
-    return 0;
+            this.Reset();
+            if (this.IsRequest)
+                this.messageNumberField = (UInt16)this.applicationField.NextMessageNumber;
+            this.appIDField = (UInt16)this.applicationField.AppId;
+
+            this.WriteWord(0);
+            this.WriteWord(this.appIDField);
+            this.WriteByte((byte)this.commandField);
+            this.WriteByte((byte)((int)this.commandField >> 8));
+            this.WriteWord(this.messageNumberField);
+            this.WriteDWord(this.addressField);
+            this.WriteMessageData();
+
+            this.messageBufferLength = this.writePosition;
+            Marshal.WriteInt16(this.messageBufferPointer, (short)this.messageBufferLength);
+            this.readBufferField = new byte[this.messageBufferLength];
+            Marshal.Copy(this.messageBufferPointer, this.readBufferField, 0, this.messageBufferLength);
+
+            return this.applicationField.SendMessage(this);
         }
 
+        /// <summary>
+        /// Waits up to <paramref name="timeout"/> milliseconds for the confirmation of this request.
+        /// </summary>
+        /// <returns>true when the confirmation has arrived</returns>
         public bool WaitForConfirmation(int timeout)
         {
-    return true;
+            DateTime end = DateTime.Now.AddMilliseconds(timeout);
+            lock (this)
+            {
+                while (!this.confirmationReceived)
+                {
+                    int left = (int)(end - DateTime.Now).TotalMilliseconds;
+                    if (left <= 0)
+                        return false;
+                    Monitor.Wait(this, left);
+                }
+            }
+            return true;
         }
 
         /// <summary>
@@ -159,10 +244,11 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return this.applicationField;
             }
             set
             {
+                this.applicationField = value;
             }
         }
 
@@ -182,9 +268,20 @@ namespace Belrinia.Capi
         {
             get
             {
-                return null;
+                return this.confirmationMessageField;
             }
             internal set {
+                lock (this)
+                {
+                    this.confirmationMessageField = value;
+                    if (value.Command == CapiCommand.MANUFACTURER_CONF)
+                        this.confirmationInfoField = CapiResults.Ok;
+                    else
+                        this.confirmationInfoField = (CapiResults)value.ReadWord(value.Command == CapiCommand.DATA_B3_CONF ? 14 : 12);
+                    this.confirmationReceived = true;
+                    this.waitingForConfirmation = false;
+                    Monitor.PulseAll(this);
+                }
             }
         }
 
@@ -196,7 +293,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return this.readBufferField;
             }
         }
 
@@ -206,7 +303,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return 0;
+                return this.appIDField;
             }
         }
 
@@ -225,9 +322,10 @@ namespace Belrinia.Capi
         {
             get
             {
-    return 0;
+                return this.messageNumberField;
             }
             internal set {
+                this.messageNumberField = value;
             }
         }
 
@@ -235,7 +333,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return 0;
+                return this.messageBufferLength;
             }
         }
 
@@ -243,11 +341,11 @@ namespace Belrinia.Capi
         {
             get
             {
-    return 0;
+                return this.addressField & 0xFFFF;
             }
             internal set
             {
-                
+                this.addressField = value & 0xFFFF;
             }
         }
 
@@ -255,11 +353,11 @@ namespace Belrinia.Capi
         {
             get
             {
-    return 0;
+                return this.addressField;
             }
             set
             {
-                
+                this.addressField = value;
             }
         }
 
@@ -267,11 +365,11 @@ namespace Belrinia.Capi
         {
             get
             {
-    return 0;
+                return this.addressField & 0x7F;
             }
             internal set
             {
-                
+                this.addressField = (this.addressField & ~0x7F) | (value & 0x7F);
             }
         }
 
@@ -281,109 +379,226 @@ namespace Belrinia.Capi
 
         protected void WriteByte(byte val)
         {
-            
+            this.WriteBytes(new byte[] { val });
         }
 
         protected void WriteBytes(byte[] buffer)
         {
-            
+            if (this.writePosition + buffer.Length > BufferSize)
+                throw new InvalidOperationException("The message exceeds " + BufferSize + " bytes.");
+            Marshal.Copy(buffer, 0, this.messageBufferPointer + this.writePosition, buffer.Length);
+            this.writePosition += buffer.Length;
         }
 
         protected void WriteWord(UInt16 val)
         {
-            
+            this.WriteBytes(new byte[] { (byte)val, (byte)(val >> 8) });
         }
 
         protected void WriteDWord(int val)
         {
-            
+            this.WriteWord((UInt16)val);
+            this.WriteWord((UInt16)(val >> 16));
+        }
+
+        protected void WriteDWord(uint val)
+        {
+            this.WriteDWord((int)val);
+        }
+
+        /// <summary>
+        /// Writes an integer as the word that CAPI's parameters use.
+        /// </summary>
+        protected void WriteInt(int val)
+        {
+            this.WriteWord((UInt16)val);
         }
 
         protected void WriteLength(int length)
         {
-            
+            DataStructure lengthField = new DataStructure();
+            lengthField.WriteLength(length);
+            this.WriteBytes(lengthField.ToArray());
         }
 
         protected void WriteString(string content, int length)
         {
-            
+            byte[] buffer = new byte[length];
+            Encoding.ASCII.GetBytes(content, 0, Math.Min(content.Length, length), buffer, 0);
+            this.WriteBytes(buffer);
         }
 
         protected void WriteString(string content)
         {
-            
+            this.WriteLength(content.Length);
+            this.WriteBytes(Encoding.ASCII.GetBytes(content));
         }
 
         protected void WriteStruct(object val)
         {
-            
+            int size = Marshal.SizeOf(val);
+            if (this.writePosition + size > BufferSize)
+                throw new InvalidOperationException("The message exceeds " + BufferSize + " bytes.");
+            Marshal.StructureToPtr(val, this.messageBufferPointer + this.writePosition, false);
+            this.writePosition += size;
         }
 
         protected void WriteStructure(DataStructure dataStructure)
         {
-            
+            DataStructure structure = new DataStructure();
+            structure.WriteStructure(dataStructure);
+            this.WriteBytes(structure.ToArray());
+        }
+
+        protected void WriteAdditionalInfo(AdditionalInfo additionalInfo)
+        {
+            this.WriteStructure(additionalInfo);
+        }
+
+        protected void WriteCalledPartyNumber(CalledPartyNumber calledPartyNumber)
+        {
+            this.WriteStructure(calledPartyNumber);
+        }
+
+        protected void WriteCallingPartyNumber(CallingPartyNumber callingPartyNumber)
+        {
+            this.WriteStructure(callingPartyNumber);
+        }
+
+        protected void WritePartySubAddress(PartySubAddress partySubAddress)
+        {
+            this.WriteStructure(partySubAddress);
+        }
+
+        /// <summary>
+        /// Throws when <paramref name="value"/> cannot fit into a message.
+        /// </summary>
+        protected void CheckStructure(string name, DataStructure value)
+        {
+            if (value != null && value.Count > BufferSize - 15)
+                throw new ArgumentException("Structure '" + name + "' is too long: " + value.Count + " bytes", name);
+        }
+
+        protected void CheckAdditionalInfo(string name, AdditionalInfo value)
+        {
+            this.CheckStructure(name, value);
+        }
+
+        protected void CheckCalledPartyNumber(string name, CalledPartyNumber value)
+        {
+            this.CheckStructure(name, value);
+        }
+
+        protected void CheckCallingPartyNumber(string name, CallingPartyNumber value)
+        {
+            this.CheckStructure(name, value);
+        }
+
+        protected void CheckPartySubAddress(string name, PartySubAddress value)
+        {
+            this.CheckStructure(name, value);
         }
 
         protected int ReadLength()
         {
-    return 0;
+            int length = this.ReadByte();
+            return length == 0xFF ? this.ReadWord() : length;
         }
 
         protected void Seek(int index)
         {
-            
+            this.readPosition = index;
         }
 
         protected void SeekStructure(int index)
         {
-            
+            this.structurePosition = index;
+            this.Seek(index);
         }
 
-        protected byte[] ReadStructure()
+        protected DataStructure ReadStructure()
         {
-    return null;
+            int length = this.ReadLength();
+            DataStructure structure = new DataStructure(this.readBufferField, this.readPosition, length);
+            this.readPosition += length;
+            return structure;
         }
 
         public string ReadString(int length)
         {
-    return "";
+            string text = Encoding.ASCII.GetString(this.readBufferField, this.readPosition, length);
+            this.readPosition += length;
+            return text;
+        }
+
+        /// <summary>
+        /// Reads the text of <paramref name="structure"/> from <paramref name="index"/> on.
+        /// </summary>
+        protected string ReadString(DataStructure structure, int index)
+        {
+            return Encoding.ASCII.GetString(structure.ToArray(index));
+        }
+
+        /// <summary>
+        /// Gets the received message, for its bytes not read yet.
+        /// </summary>
+        protected CapiMessage IncomingMessage
+        {
+            get
+            {
+                return this;
+            }
+        }
+
+        /// <summary>
+        /// Gets the number of bytes of the message not read yet.
+        /// </summary>
+        public int Available
+        {
+            get
+            {
+                return this.messageBufferLength - this.readPosition;
+            }
         }
 
         public byte ReadByte()
         {
-    return 0;
+            return this.readBufferField[this.readPosition++];
         }
 
         public byte ReadByte(int pos)
         {
-    return 0;
+            this.Seek(pos);
+            return this.ReadByte();
         }
 
         public UInt16 ReadWord()
         {
-    return 0;
+            return (UInt16)(this.ReadByte() | (this.ReadByte() << 8));
         }
 
         public UInt16 ReadWord(int pos)
         {
-    return 0;
+            this.Seek(pos);
+            return this.ReadWord();
         }
 
         public int ReadDWord()
         {
-    return 0;
+            return this.ReadWord() | (this.ReadWord() << 16);
         }
 
         public int ReadDWord(int pos)
         {
-    return 0;
+            this.Seek(pos);
+            return this.ReadDWord();
         }
 
         #endregion
 
         public virtual string GetAdditionalInformations()
         {
-    return "";
+            return "Address 0x" + Helper.Convert.ToHex(this.addressField, 8);
         }
 
         // this method should be overridden by classes representing specific messages

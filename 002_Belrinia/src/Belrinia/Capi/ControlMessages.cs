@@ -468,7 +468,7 @@ namespace Belrinia.Capi
 			this._text = base.ReadString(fsParameters, 0); ;
 			}
 			}
-			if(this.Selector == FacilitySelector.Supplementary)
+			if(this.Selector == FacilitySelector.SupplementaryServices)
 			{
 			if(base.IncomingMessage.Available >= 2)
 			{
@@ -539,29 +539,29 @@ namespace Belrinia.Capi
 		}
 		public void Hold()
 		{
-			this.FacilitySelector = FacilitySelector.Supplementary;
+			this.FacilitySelector = FacilitySelector.SupplementaryServices;
 			this.Parameters = new DataStructure(4, 0x39, 0x30, 0x00, 0x80, 1);
 		}
 		public void Retrieve()
 		{
-			this.FacilitySelector = FacilitySelector.Supplementary;
+			this.FacilitySelector = FacilitySelector.SupplementaryServices;
 			this.Parameters = new DataStructure(4, 0x39, 0x30, 0x00, 0x81, 1);
 		}
 		public void Suspend()
 		{
-			this.FacilitySelector = FacilitySelector.Supplementary;
+			this.FacilitySelector = FacilitySelector.SupplementaryServices;
 			this.Parameters = new DataStructure(4, 0x39, 0x30, 0x00, 0x84, 1);
 		}
 		public void Resume()
 		{
-			this.FacilitySelector = FacilitySelector.Supplementary;
+			this.FacilitySelector = FacilitySelector.SupplementaryServices;
 			this.Parameters = new DataStructure(5, 0x39, 0x30, 0x00, 0xC0, 1, 0);
 		}
 		public void ECT(
 			int toController,
 			int toPlci)
 		{
-			this.FacilitySelector = FacilitySelector.Supplementary;
+			this.FacilitySelector = FacilitySelector.SupplementaryServices;
 			this.Parameters = new DataStructure(6, 0x39, 0x30, 0x00, 0x86, 3, toController, toPlci);
 		}
 		public void SetDtmfDigits(
@@ -881,7 +881,7 @@ namespace Belrinia.Capi
 		public CapiMessage_LISTEN_REQ( ICapi Application, int controllerNumber, InfoMask infoMask, CIPMask cipMask, int cipMask2 )
 			: base( Application )
         {
-            this.Controller = controllerNumber;
+            this.ControllerNumber = controllerNumber;
             this.InfoMask = infoMask;
             this.CipMask = cipMask;
             this.CipMask2 = cipMask2;

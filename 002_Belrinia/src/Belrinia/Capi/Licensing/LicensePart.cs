@@ -11,6 +11,7 @@ namespace Belrinia.Capi.Licensing
 	public class LicensePart : DataStructure
 	{
 		public LicensePart(Byte[] buffer)
+			: base(buffer)
 		{
 		}
 		

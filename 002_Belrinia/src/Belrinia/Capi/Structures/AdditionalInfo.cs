@@ -9,6 +9,7 @@ namespace Belrinia.Capi.Structures
 		}
 
 		public AdditionalInfo(byte[] buffer)
+			: base(buffer)
 		{
 		}
 

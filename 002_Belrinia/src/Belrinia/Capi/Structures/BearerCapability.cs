@@ -9,6 +9,7 @@ namespace Belrinia.Capi.Structures
 		}
 
 		public BearerCapability(byte[] buffer)
+			: base(buffer)
 		{
 		}
 

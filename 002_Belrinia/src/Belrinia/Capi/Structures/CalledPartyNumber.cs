@@ -23,6 +23,7 @@ namespace Belrinia.Capi.Structures
 		}
 
 		public CalledPartyNumber(byte[] buffer)
+			: base(buffer)
 		{
 		}
 
@@ -30,30 +31,39 @@ namespace Belrinia.Capi.Structures
 
 		protected override void ReadMessageData()
 		{
+			if (this.Count == 0)
+				return;
+			int octet = this.ReadByte(0);
+			this.numberType = (NumberType)(octet & 0x70);
+			this.numberingPlan = (NumberingPlan)(octet & 0x0F);
+			this.number = this.ReadString(this.Count - 1);
 		}
 
 		protected override void WriteMessageData()
 		{
+			this.SetLength(0);
+			this.WriteByte((byte)(0x80 | (int)this.numberType | (int)this.numberingPlan));
+			this.WriteBytes(System.Text.Encoding.ASCII.GetBytes(this.Number));
 		}
 	    
 		#region [ Public Properties ] ---------------
 
 		public String Number
 		{
-			get { return ""; }
-			set {}
+			get { return this.number ?? ""; }
+			set { this.number = value; }
 		}
 
 		public NumberType NumberType
 		{
-			get { return NumberType.InternationalNumber; }
-			set {}
+			get { return this.numberType; }
+			set { this.numberType = value; }
 		}
 
 		public NumberingPlan NumberingPlan
 		{
-			get { return NumberingPlan.UnknownNumberingPlan; }
-			set {}
+			get { return this.numberingPlan; }
+			set { this.numberingPlan = value; }
 		}
 
 
@@ -61,7 +71,7 @@ namespace Belrinia.Capi.Structures
 
 		public override string ToString()
 		{
-			return "";
+			return this.Number;
 		}
 	}
 }

@@ -11,32 +11,47 @@ namespace Belrinia.Capi.Structures
     public CallingPartyNumber() {
     }
 
-    public CallingPartyNumber(byte[] buffer) {
+    public CallingPartyNumber(byte[] buffer)
+      : base(buffer) {
     }
 
     public string Number {
-      get { return ""; }
-      set {}
+      get { return this.number ?? ""; }
+      set { this.number = value; }
     }
 
     public NumberType NumberType {
-      get { return NumberType.Unknown; }
-      set {}
+      get { return this.numberType; }
+      set { this.numberType = value; }
     }
 
     public NumberingPlan NumberingPlan {
-      get { return NumberingPlan.Unknown; }
-      set {}
+      get { return this.numberingPlan; }
+      set { this.numberingPlan = value; }
     }
 
     protected override void ReadMessageData() {
+      if (this.Count < 2)
+        return;
+      int octet = this.ReadByte(0);
+      this.numberType = (NumberType)(octet & 0x70);
+      this.numberingPlan = (NumberingPlan)(octet & 0x0F);
+      this.number = this.ReadString(this.Count - 2);
     }
 
+    /// <summary>
+    /// Writes type of number and numbering plan, the presentation octet (allowed, user-provided)
+    /// and the digits.
+    /// </summary>
     protected override void WriteMessageData() {
+      this.SetLength(0);
+      this.WriteByte((byte)((int)this.numberType | (int)this.numberingPlan));
+      this.WriteByte(0x80);
+      this.WriteBytes(System.Text.Encoding.ASCII.GetBytes(this.Number));
     }
 
     public override string ToString() {
-      return "";
+      return this.Number;
     }
   }
 }

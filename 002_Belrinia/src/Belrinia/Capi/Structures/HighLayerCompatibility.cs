@@ -6,7 +6,8 @@ namespace Belrinia.Capi.Structures
     public HighLayerCompatibility() {
     }
 
-    public HighLayerCompatibility(byte[] buffer) {
+    public HighLayerCompatibility(byte[] buffer)
+      : base(buffer) {
     }
 
     protected override void ReadMessageData() {

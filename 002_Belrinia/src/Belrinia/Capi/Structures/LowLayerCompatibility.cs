@@ -6,7 +6,8 @@ namespace Belrinia.Capi.Structures
     public LowLayerCompatibility() {
     }
 
-    public LowLayerCompatibility(byte[] buffer) {
+    public LowLayerCompatibility(byte[] buffer)
+      : base(buffer) {
     }
 
     protected override void ReadMessageData() {

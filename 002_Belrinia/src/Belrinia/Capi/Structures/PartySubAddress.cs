@@ -8,7 +8,8 @@ namespace Belrinia.Capi.Structures
     public PartySubAddress() {
     }
 
-    public PartySubAddress(byte[] buffer) {
+    public PartySubAddress(byte[] buffer)
+      : base(buffer) {
     }
   }
 }
