@@ -16,8 +16,21 @@ namespace Belrinia.Capi.Licensing
 
 		#region [ Constructor ] -----------------------------------------------
 
+		static Crc32()
+		{
+			Crc32.hashTable = new UInt32[256];
+			for (UInt32 index = 0; index < 256; index++)
+			{
+				UInt32 entry = index;
+				for (int bit = 0; bit < 8; bit++)
+					entry = (entry & 1) != 0 ? (entry >> 1) ^ 0xEDB88320 : entry >> 1;
+				Crc32.hashTable[index] = entry;
+			}
+		}
+
 		public Crc32()
 		{
+			this.crc32 = DefaultSeed;
 		}
 
 		#endregion
@@ -26,35 +39,47 @@ namespace Belrinia.Capi.Licensing
 
 		internal static uint UpdateCrc(UInt32 seed, Byte value)
 		{
-			return 0;
+			return Crc32.hashTable[(seed ^ value) & 0xFF] ^ (seed >> 8);
 		}
 
 		#endregion
 		
 		#region [ Public Routines ] ------------------------------------------
 
+		/// <summary>
+		/// Gives the CRC-32 (IEEE 802.3) of <paramref name="buffer"/>.
+		/// </summary>
 		public static UInt32 GetHashCode(Byte[] buffer)
 		{
-			return 0;
+			Crc32 crc = new Crc32();
+			crc.Update(buffer);
+			return (UInt32)crc.Value;
 		}
 
 		public void Reset()
 		{
+			this.crc32 = DefaultSeed;
 		}
 
 		public void Update(Byte[] buffer)
 		{
+			this.Update(buffer, 0, buffer.Length);
 		}
 
 		public void Update(Byte[] buffer, Int32 offset, Int32 count)
 		{
+			for (int index = offset; index < offset + count; index++)
+				this.crc32 = UpdateCrc(this.crc32, buffer[index]);
 		}
 
 		#endregion
 
 		#region [ Public Properties ] ----------------------------------------
 
-		public Int64 Value { get { return 0; } set {} }
+		/// <summary>
+		/// Gets or sets the CRC of the bytes so far (the running value, complemented).
+		/// </summary>
+		public Int64 Value { get { return ~this.crc32; } set { this.crc32 = ~(UInt32)value; } }
 
 		#endregion
 	}
