@@ -596,9 +596,16 @@ namespace Belrinia.Capi
 
         #endregion
 
+        /// <summary>
+        /// Gives the message's own fields in one short line for logs; here its address.
+        /// </summary>
         public virtual string GetAdditionalInformations()
         {
-            return "Address 0x" + Helper.Convert.ToHex(this.addressField, 8);
+            if ((this.addressField >> 16) != 0)
+                return "NCCI 0x" + Helper.Convert.ToHex(this.addressField, 8);
+            if ((this.addressField >> 8) != 0)
+                return "PLCI 0x" + Helper.Convert.ToHex(this.addressField, 8);
+            return "Controller " + this.ControllerNumber;
         }
 
         // this method should be overridden by classes representing specific messages
@@ -632,12 +639,12 @@ namespace Belrinia.Capi
 
         protected override void ReadMessageData()
         {
-
+            this.infoField = (CapiResults)this.ReadWord();
         }
 
         public override string GetAdditionalInformations()
         {
-    return "";
+            return base.GetAdditionalInformations() + ", Info " + this.Info;
         }
     }
 
@@ -654,15 +661,16 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return infoField;
             }
             set {
+                infoField = value;
             }
         }
 
         protected override void WriteMessageData()
         {
-
+            this.WriteAdditionalInfo(this.infoField);
         }
     }
 
@@ -681,7 +689,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return connectedNumberField;
             }
         }
 
@@ -689,7 +697,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return ConnectedSubAddressField;
             }
         }
 
@@ -697,18 +705,20 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return lowLayerCompatibilityField;
             }
         }
 
         protected override void ReadMessageData()
         {
-
+            this.connectedNumberField = new CallingPartyNumber(this.ReadStructure().ToArray());
+            this.ConnectedSubAddressField = new PartySubAddress(this.ReadStructure().ToArray());
+            this.lowLayerCompatibilityField = new LowLayerCompatibility(this.ReadStructure().ToArray());
         }
 
         public override string GetAdditionalInformations()
         {
-    return "";
+            return base.GetAdditionalInformations() + ", Connected '" + this.connectedNumberField + "'";
         }
     }
 
@@ -733,18 +743,18 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return ncpiField;
             }
         }
 
         protected override void ReadMessageData()
         {
-
+            this.ncpiField = this.ReadStructure();
         }
 
         public override string GetAdditionalInformations()
         {
-    return "";
+            return base.GetAdditionalInformations() + ", NCPI " + this.ncpiField.ToHex();
         }
     }
 
@@ -775,12 +785,12 @@ namespace Belrinia.Capi
 
         protected override void ReadMessageData()
         {
-
+            this.infoField = (CapiResults)this.ReadWord();
         }
 
         public override string GetAdditionalInformations()
         {
-    return "";
+            return base.GetAdditionalInformations() + ", Info " + this.Info;
         }
     }
 
@@ -797,18 +807,18 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return ncpiField;
             }
         }
 
         protected override void ReadMessageData()
         {
-
+            this.ncpiField = this.ReadStructure();
         }
 
         public override string GetAdditionalInformations()
         {
-    return "";
+            return base.GetAdditionalInformations() + ", NCPI " + this.ncpiField.ToHex();
         }
     }
 
@@ -825,20 +835,21 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return ncpiField;
             }
             set {
+                ncpiField = value;
             }
         }
 
         protected override void WriteMessageData()
         {
-
+            this.WriteStructure(this.ncpiField);
         }
 
         public override string GetAdditionalInformations()
         {
-    return "";
+            return base.GetAdditionalInformations();
         }
     }
 
@@ -850,7 +861,7 @@ namespace Belrinia.Capi
 
         internal CapiMessage_CONNECT_B3_RESP() { }
 
-        public CapiMessage_CONNECT_B3_RESP(ICapi Application, CapiMessage SourceMessage, CapiReject Reject) : base(Application, SourceMessage) { }
+        public CapiMessage_CONNECT_B3_RESP(ICapi Application, CapiMessage SourceMessage, CapiReject Reject) : base(Application, SourceMessage) { this.rejectField = Reject; }
 
         public CapiReject Reject
         {
@@ -867,20 +878,22 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return ncpiField;
             }
             set {
+                ncpiField = value;
             }
         }
 
         protected override void WriteMessageData()
         {
-
+            this.WriteWord((UInt16)this.rejectField);
+            this.WriteStructure(this.ncpiField);
         }
 
         public override string GetAdditionalInformations()
         {
-    return "";
+            return base.GetAdditionalInformations() + ", Reject " + this.rejectField;
         }
     }
 
@@ -897,18 +910,18 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return ncpiField;
             }
         }
 
         protected override void ReadMessageData()
         {
-
+            this.ncpiField = this.ReadStructure();
         }
 
         public override string GetAdditionalInformations()
         {
-    return "";
+            return base.GetAdditionalInformations() + ", NCPI " + this.ncpiField.ToHex();
         }
     }
 
@@ -939,12 +952,12 @@ namespace Belrinia.Capi
 
         protected override void ReadMessageData()
         {
-
+            this.ResultField = (CapiResults)this.ReadWord();
         }
 
         public override string GetAdditionalInformations()
         {
-    return "";
+            return base.GetAdditionalInformations() + ", Info " + this.Info;
         }
     }
 
@@ -978,7 +991,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return calledPartyNumberField;
             }
         }
 
@@ -986,7 +999,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return calledPartySubAddressField;
             }
         }
 
@@ -994,7 +1007,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return callingPartyNumberField;
             }
         }
 
@@ -1002,7 +1015,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return callingPartySubAddressField;
             }
         }
 
@@ -1010,7 +1023,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return SecondCallingPartyNumberField;
             }
         }
 
@@ -1018,7 +1031,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return bearerCapabilityField;
             }
         }
 
@@ -1026,7 +1039,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return additionalInfoField;
             }
         }
 
@@ -1034,7 +1047,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return lowLayerCompatibilityField;
             }
         }
 
@@ -1042,18 +1055,27 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return highLayerCompatibilityField;
             }
         }
 
         protected override void ReadMessageData()
         {
-
+            this.cipValueField = (CIPValue)this.ReadWord();
+            this.calledPartyNumberField = new CalledPartyNumber(this.ReadStructure().ToArray());
+            this.callingPartyNumberField = new CallingPartyNumber(this.ReadStructure().ToArray());
+            this.calledPartySubAddressField = new PartySubAddress(this.ReadStructure().ToArray());
+            this.callingPartySubAddressField = new PartySubAddress(this.ReadStructure().ToArray());
+            this.bearerCapabilityField = new BearerCapability(this.ReadStructure().ToArray());
+            this.lowLayerCompatibilityField = new LowLayerCompatibility(this.ReadStructure().ToArray());
+            this.highLayerCompatibilityField = new LowLayerCompatibility(this.ReadStructure().ToArray());
+            this.additionalInfoField = new AdditionalInfo(this.ReadStructure().ToArray());
+            this.SecondCallingPartyNumberField = new CallingPartyNumber(this.ReadStructure().ToArray());
         }
 
         public override string GetAdditionalInformations()
         {
-    return "";
+            return base.GetAdditionalInformations() + ", CIP " + this.cipValueField + ", Called '" + this.calledPartyNumberField + "', Calling '" + this.callingPartyNumberField + "'";
         }
     }
 
@@ -1075,17 +1097,24 @@ namespace Belrinia.Capi
         internal CapiMessage_CONNECT_REQ() { }
 
         public CapiMessage_CONNECT_REQ(ICapi Application, int controllerNumber, string calledPartyNumber, string callingPartyNumber, CIPValue cipValue)
+            : base(Application)
         {
-
+            this.ControllerNumber = controllerNumber;
+            this.calledPartyNumberField = new CalledPartyNumber();
+            this.calledPartyNumberField.Number = calledPartyNumber;
+            this.callingPartyNumberField = new CallingPartyNumber();
+            this.callingPartyNumberField.Number = callingPartyNumber;
+            this.cipValueField = cipValue;
         }
 
         public BProtocol BProtocol
         {
             get
             {
-    return null;
+                return bProtocolField;
             }
             set {
+                bProtocolField = value;
             }
         }
 
@@ -1098,7 +1127,6 @@ namespace Belrinia.Capi
             set
             {
                 cipValueField = value;
-                WriteWord((byte) value);
             }
         }
 
@@ -1106,9 +1134,10 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return calledPartyNumberField;
             }
             set {
+                calledPartyNumberField = value;
             }
         }
 
@@ -1116,9 +1145,10 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return calledPartySubAddressField;
             }
             set {
+                calledPartySubAddressField = value;
             }
         }
 
@@ -1126,9 +1156,10 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return callingPartyNumberField;
             }
             set {
+                callingPartyNumberField = value;
             }
         }
 
@@ -1136,9 +1167,10 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return callingPartySubAddressField;
             }
             set {
+                callingPartySubAddressField = value;
             }
         }
 
@@ -1146,9 +1178,10 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return SecondCallingPartyNumberField;
             }
             set {
+                SecondCallingPartyNumberField = value;
             }
         }
 
@@ -1156,10 +1189,11 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return bearerCapabilityField;
             }
             set
             {
+                bearerCapabilityField = value;
             }
         }
 
@@ -1167,9 +1201,10 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return additionalInfoField;
             }
             set {
+                additionalInfoField = value;
             }
         }
 
@@ -1177,9 +1212,10 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return lowLayerCompatibilityField;
             }
             set {
+                lowLayerCompatibilityField = value;
             }
         }
 
@@ -1187,25 +1223,44 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return highLayerCompatibilityField;
             }
             set {
+                highLayerCompatibilityField = value;
             }
         }
 
         protected override void ReadMessageData()
         {
-
+            this.cipValueField = (CIPValue)this.ReadWord();
+            this.calledPartyNumberField = new CalledPartyNumber(this.ReadStructure().ToArray());
+            this.callingPartyNumberField = new CallingPartyNumber(this.ReadStructure().ToArray());
+            this.calledPartySubAddressField = new PartySubAddress(this.ReadStructure().ToArray());
+            this.callingPartySubAddressField = new PartySubAddress(this.ReadStructure().ToArray());
+            this.bProtocolField = new BProtocol(this.ReadStructure().ToArray());
+            this.bearerCapabilityField = new BearerCapability(this.ReadStructure().ToArray());
+            this.lowLayerCompatibilityField = new LowLayerCompatibility(this.ReadStructure().ToArray());
+            this.highLayerCompatibilityField = new LowLayerCompatibility(this.ReadStructure().ToArray());
+            this.additionalInfoField = new AdditionalInfo(this.ReadStructure().ToArray());
         }
 
         protected override void WriteMessageData()
         {
-
+            this.WriteWord((UInt16)this.cipValueField);
+            this.WriteCalledPartyNumber(this.calledPartyNumberField);
+            this.WriteCallingPartyNumber(this.callingPartyNumberField);
+            this.WritePartySubAddress(this.calledPartySubAddressField);
+            this.WritePartySubAddress(this.callingPartySubAddressField);
+            this.WriteStructure(this.bProtocolField);
+            this.WriteStructure(this.bearerCapabilityField);
+            this.WriteStructure(this.lowLayerCompatibilityField);
+            this.WriteStructure(this.highLayerCompatibilityField);
+            this.WriteAdditionalInfo(this.additionalInfoField);
         }
 
         public override string GetAdditionalInformations()
         {
-    return "";
+            return base.GetAdditionalInformations() + ", CIP " + this.cipValueField + ", Called '" + this.calledPartyNumberField + "', Calling '" + this.callingPartyNumberField + "'";
         }
     }
 
@@ -1222,7 +1277,7 @@ namespace Belrinia.Capi
         internal CapiMessage_CONNECT_RESP() { }
 
         public CapiMessage_CONNECT_RESP(ICapi application, CapiMessage CONNECT_IND_MSG, CapiReject Reject) 
-            : base(application, CONNECT_IND_MSG) { }
+            : base(application, CONNECT_IND_MSG) { this.rejectField = Reject; }
 
         public CapiReject Reject
         {
@@ -1239,9 +1294,10 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return bProtocolField;
             }
             set {
+                bProtocolField = value;
             }
         }
 
@@ -1249,9 +1305,10 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return connectedNumberField;
             }
             set {
+                connectedNumberField = value;
             }
         }
 
@@ -1259,9 +1316,10 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return connectedSubaddressField;
             }
             set {
+                connectedSubaddressField = value;
             }
         }
 
@@ -1269,9 +1327,10 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return lowLayerCompatibilityField;
             }
             set {
+                lowLayerCompatibilityField = value;
             }
         }
 
@@ -1279,19 +1338,26 @@ namespace Belrinia.Capi
         {
             get
             {
-    return null;
+                return additionalInfoField;
             }
             set {
+                additionalInfoField = value;
             }
         }
 
         protected override void WriteMessageData()
         {
+            this.WriteWord((UInt16)this.rejectField);
+            this.WriteStructure(this.bProtocolField);
+            this.WriteCalledPartyNumber(this.connectedNumberField);
+            this.WritePartySubAddress(this.connectedSubaddressField);
+            this.WriteStructure(this.lowLayerCompatibilityField);
+            this.WriteAdditionalInfo(this.additionalInfoField);
         }
 
         public override string GetAdditionalInformations()
         {
-    return "";
+            return base.GetAdditionalInformations() + ", Reject " + this.rejectField;
         }
     }
 
@@ -1309,7 +1375,7 @@ namespace Belrinia.Capi
         {
             get
             {
-    return 0;
+                return dataHandleField;
             }
         }
 
@@ -1323,12 +1389,13 @@ namespace Belrinia.Capi
 
         protected override void ReadMessageData()
         {
-
+            this.dataHandleField = this.ReadWord();
+            this.infoField = (CapiResults)this.ReadWord();
         }
 
         public override string GetAdditionalInformations()
         {
-    return "";
+            return base.GetAdditionalInformations() + ", Handle " + this.dataHandleField + ", Info " + this.infoField;
         }
     }
 
@@ -1349,12 +1416,20 @@ namespace Belrinia.Capi
 
         protected override void ReadMessageData()
         {
-
+            int data = this.ReadDWord();
+            this.DataLength = this.ReadWord();
+            this.DataHandle = this.ReadWord();
+            this.DataFlags = this.ReadWord();
+            long data64 = this.Length >= 30 ? (uint)this.ReadDWord() | ((long)this.ReadDWord() << 32) : 0;
+            IntPtr dataPointer = IntPtr.Size == 8 ? new IntPtr(data64) : new IntPtr(data);
+            this.Data = new byte[this.DataLength];
+            if (dataPointer != IntPtr.Zero)
+                Marshal.Copy(dataPointer, this.Data, 0, this.DataLength);
         }
 
         public override string GetAdditionalInformations()
         {
-    return "";
+            return base.GetAdditionalInformations() + ", Length " + this.DataLength + ", Handle " + this.DataHandle;
         }
     }
 
@@ -1373,24 +1448,50 @@ namespace Belrinia.Capi
 
         public CapiMessage_DATA_B3_REQ(ICapi Application, CapiMessage SourceMessage) : base(Application, SourceMessage) { }
 
+        /// <summary>
+        /// Copies the bytes of <paramref name="data"/> from <paramref name="index"/> on, at most a
+        /// B3 data block (2048 bytes), into memory this message points at.
+        /// </summary>
+        /// <returns>the number of bytes written</returns>
         public int WriteData(byte[] data, int index, int dataHandle, B3DataFlags flags)
         {
-    return 0;
+            if (this.dataBufferPointer != IntPtr.Zero)
+                Marshal.FreeHGlobal(this.dataBufferPointer);
+            this.DataLength = Math.Min(data.Length - index, 2048);
+            this.dataBufferPointer = Marshal.AllocHGlobal(Math.Max(this.DataLength, 1));
+            Marshal.Copy(data, index, this.dataBufferPointer, this.DataLength);
+            this.DataHandle = dataHandle;
+            this.DataFlags = flags;
+            return this.DataLength;
         }
 
         public int WriteData(byte[] data, int dataHandle, B3DataFlags flags)
         {
-    return 0;
+            return this.WriteData(data, 0, dataHandle, flags);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (this.dataBufferPointer != IntPtr.Zero)
+                Marshal.FreeHGlobal(this.dataBufferPointer);
+            this.dataBufferPointer = IntPtr.Zero;
+            base.Dispose(disposing);
         }
 
         public override string GetAdditionalInformations()
         {
-    return "";
+            return base.GetAdditionalInformations() + ", Length " + this.DataLength + ", Handle " + this.DataHandle;
         }
 
         protected override void WriteMessageData()
         {
-
+            long data64 = IntPtr.Size == 8 ? this.dataBufferPointer.ToInt64() : 0;
+            this.WriteDWord(IntPtr.Size == 8 ? 0 : this.dataBufferPointer.ToInt32());
+            this.WriteWord((UInt16)this.DataLength);
+            this.WriteWord((UInt16)this.DataHandle);
+            this.WriteWord((UInt16)this.DataFlags);
+            this.WriteDWord((int)data64);
+            this.WriteDWord((int)(data64 >> 32));
         }
     }
 }

@@ -13,10 +13,13 @@ namespace Belrinia.Capi
 
 		public CapiMessageEventArgs(CapiMessage capiMessage)
 		{
+			this.CapiMessage = capiMessage;
 		}
 
 		public CapiMessageEventArgs(CapiMessage capiMessage, Int32 capiResult)
 		{
+			this.CapiMessage = capiMessage;
+			this.CapiResult = capiResult;
 		}
 	}
 }

@@ -15,24 +15,26 @@ namespace Belrinia.Capi
 		}
 
 		public CapiMessage_RESET_B3_REQ(ICapi Application, CapiMessage SourceMessage)
+			: base(Application, SourceMessage)
 		{
 		}
 
 		#region -- Properties --
 		
-		public DataStructure Ncpi { get { return null; } set {} }
+		public DataStructure Ncpi { get { return this.ncpi; } set { this.ncpi = value; } }
 
 		#endregion
 
 		protected override void WriteMessageData()
 		{
+			this.WriteStructure(this.ncpi);
 		}
 
 		#region -- Public Methods --
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations();
 		}
 
 		#endregion

@@ -13,6 +13,7 @@ namespace Belrinia.Capi
 		}
 
 		public CapiMessage_RESET_B3_RESP(ICapi Application, CapiMessage SourceMessage)
+			: base(Application, SourceMessage)
 		{
 		}
 	}

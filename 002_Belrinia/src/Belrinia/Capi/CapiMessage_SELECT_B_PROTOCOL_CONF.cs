@@ -15,6 +15,7 @@ namespace Belrinia.Capi
 		}
 
 		public CapiMessage_SELECT_B_PROTOCOL_CONF(ICapi Application, CapiMessage SourceMessage)
+			: base(Application, SourceMessage)
 		{
 		}
 
@@ -26,13 +27,14 @@ namespace Belrinia.Capi
 		
 		protected override void ReadMessageData()
 		{
+			this.info = (CapiResults)this.ReadWord();
 		}
 
 		#region -- Public Methods --
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Info " + this.info;
 		}
 
 		#endregion

@@ -15,17 +15,19 @@ namespace Belrinia.Capi
 		}
 
 		public CapiMessage_SELECT_B_PROTOCOL_REQ(ICapi Application, CapiMessage SourceMessage)
+			: base(Application, SourceMessage)
 		{
 		}
 
 		#region -- Properties --
 		
-		public BProtocol BProtocol { get { return null; } set {} }
+		public BProtocol BProtocol { get { return this.bProtocol; } set { this.bProtocol = value; } }
 
 		#endregion
 		
 		protected override void WriteMessageData()
 		{
+			this.WriteStructure(this.bProtocol);
 		}
 	}
 }

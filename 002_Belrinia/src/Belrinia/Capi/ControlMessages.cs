@@ -44,7 +44,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Handle " + this._dataHandle;
 		}
 
 	}
@@ -88,7 +88,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Info " + this._info;
 		}
 
 	}
@@ -135,7 +135,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Reason " + this._reasonB3;
 		}
 
 	}
@@ -189,7 +189,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations();
 		}
 
 	}
@@ -255,7 +255,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Info " + this._info;
 		}
 
 	}
@@ -298,7 +298,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Reason " + this._reason;
 		}
 
 	}
@@ -404,8 +404,8 @@ namespace Belrinia.Capi
 
 		protected override void ReadMessageData()
 		{
-			this._facilitySelector = ( FacilitySelector)this.ReadWord();
 			this._info = ( CapiResults)this.ReadWord();
+			this._facilitySelector = ( FacilitySelector)this.ReadWord();
 			this._parameters = base.ReadStructure();
 		}
 
@@ -414,7 +414,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Selector " + this._facilitySelector + ", Info " + this._info;
 		}
 
 	}
@@ -483,7 +483,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Selector " + this.Selector;
 		}
 
 	}
@@ -582,7 +582,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Selector " + this._facilitySelector;
 		}
 
 	}
@@ -643,7 +643,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Selector " + this._facilitySelector;
 		}
 
 	}
@@ -680,6 +680,11 @@ namespace Belrinia.Capi
 		#region Message Reading/Writing
 
 
+		protected override void ReadMessageData()
+		{
+			this._info = ( CapiResults)this.ReadWord();
+		}
+
 		protected override void WriteMessageData()
 		{
 			this.WriteWord((ushort)this._info);
@@ -690,7 +695,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Info " + this._info;
 		}
 
 	}
@@ -727,7 +732,7 @@ namespace Belrinia.Capi
 
 		protected override void ReadMessageData()
 		{
-			this._infoNumber = ( Int32)this.ReadDWord();
+			this._infoNumber = ( Int32)this.ReadWord();
 			this._infoElement = base.ReadStructure();
 		}
 
@@ -736,7 +741,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Info number 0x" + Helper.Convert.ToHex(this._infoNumber, 4);
 		}
 
 	}
@@ -795,7 +800,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Called '" + this._calledPartyNumber + "'";
 		}
 
 	}
@@ -860,7 +865,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Info " + this._info;
 		}
 
 	}
@@ -941,7 +946,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Info mask " + this._infoMask + ", CIP mask " + this._cipMask;
 		}
 
 	}
@@ -986,7 +991,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Manufacturer 0x" + Helper.Convert.ToHex(this._manufacturerId, 8);
 		}
 
 	}
@@ -1031,7 +1036,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Manufacturer 0x" + Helper.Convert.ToHex(this._manufacturerId, 8);
 		}
 
 	}
@@ -1076,7 +1081,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Manufacturer 0x" + Helper.Convert.ToHex(this._manufacturerId, 8);
 		}
 
 	}
@@ -1121,7 +1126,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Manufacturer 0x" + Helper.Convert.ToHex(this._manufacturerId, 8);
 		}
 
 	}
@@ -1164,7 +1169,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations() + ", Info " + this._info;
 		}
 
 	}
@@ -1207,7 +1212,7 @@ namespace Belrinia.Capi
 
 		public override string GetAdditionalInformations()
 		{
-			return "";
+			return base.GetAdditionalInformations();
 		}
 
 	}
