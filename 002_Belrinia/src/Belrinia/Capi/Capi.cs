@@ -39,6 +39,7 @@ namespace Belrinia.Capi
 		private EventHandler<CapiMessageEventArgs> CapiSend;
 		private Dictionary<int, CapiMessage> capiMessageTable;
 		private List<CapiMessage> capiMessageHotList;
+		private bool isDisposed;
 
 		#endregion
 
@@ -74,6 +75,8 @@ namespace Belrinia.Capi
 		/// </summary>
 		public Capi()
 		{
+			this.capiControllers = new SortedList<int, CapiController>();
+			this.capiMessageTable = new Dictionary<int, CapiMessage>();
 		}
 
 		/// <summary>
@@ -85,7 +88,7 @@ namespace Belrinia.Capi
 		{
 			get
 			{
-				return true;
+				return this.isDisposed;
 			}
 		}
 
@@ -95,6 +98,8 @@ namespace Belrinia.Capi
 		/// </summary>
 		public void Dispose()
 		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
 		}
 
 		/// <summary>
@@ -103,6 +108,16 @@ namespace Belrinia.Capi
 		/// <param name="disposing"></param>
 		protected virtual void Dispose(bool disposing)
 		{
+			if (this.isDisposed)
+				return;
+			this.StopListening();
+			if (this.appId != 0)
+				this.Check("CAPI_RELEASE", Interop.CapiNative.Release(this.appId));
+			this.appId = 0;
+			foreach (CapiController controller in this.capiControllers.Values)
+				controller.Dispose();
+			this.capiControllers.Clear();
+			this.isDisposed = true;
 		}
 
 		/// <summary>
@@ -110,6 +125,13 @@ namespace Belrinia.Capi
 		/// </summary>
 		public void Initialize()
 		{
+			IntPtr applicationId;
+			this.Check("CAPI_REGISTER", Interop.CapiNative.Register(1024 + 1024 * 2, 2, 7, 2048, out applicationId));
+			this.AppId = applicationId.ToInt32();
+
+			int controllerCount = this.CapiProfile(0).ReadUInt16();
+			for (int controllerNumber = 1; controllerNumber <= controllerCount; controllerNumber++)
+				this.capiControllers[controllerNumber] = new CapiController(this, controllerNumber);
 		}
 
 		/// <summary>
@@ -117,6 +139,15 @@ namespace Belrinia.Capi
 		/// </summary>
 		public void StartListening()
 		{
+			if (this.isListeningBegan)
+				return;
+			this.isListeningBegan = true;
+			this.listeningThread = new Thread(this.ListenThreadEntry);
+			this.listeningThread.IsBackground = true;
+			this.listeningThread.Start();
+
+			foreach (CapiController controller in this.capiControllers.Values)
+				controller.Register();
 		}
 
 		/// <summary>
@@ -124,6 +155,24 @@ namespace Belrinia.Capi
 		/// </summary>
 		public void StopListening()
 		{
+			if (!this.isListeningBegan)
+				return;
+			foreach (CapiController controller in this.capiControllers.Values)
+				controller.Unregister();
+			this.isListeningBegan = false;
+			// The thread may wait on an event handler that waits on this thread: do not wait on it forever.
+			this.listeningThread.Join(500);
+		}
+
+		/// <summary>
+		/// Throws an exception that names the CAPI result when a DLL call failed.
+		/// </summary>
+		private void Check(string function, int result)
+		{
+			if (result == 0)
+				return;
+			this.LogError("{0} failed: {1}", function, (CapiResults)result);
+			throw new InvalidOperationException(function + " failed: " + (CapiResults)result);
 		}
 
 		/// <summary>
@@ -145,31 +194,38 @@ namespace Belrinia.Capi
 		{
 			set
 			{
+				this.logLevel = value;
 			}
 		}
 
         internal void LogDebug(string message, params object[] args)
         {
+            this.OnCapiLogging(LogLevel.Debug, String.Format(message, args));
         }
 
         internal void LogInformation(string message, params object[] args)
         {
+            this.OnCapiLogging(LogLevel.Info, String.Format(message, args));
         }
 
         internal void LogWarning(string message, params object[] args)
         {
+            this.OnCapiLogging(LogLevel.Warn, String.Format(message, args));
         }
 
         internal void LogError(string message, params object[] args)
         {
+            this.OnCapiLogging(LogLevel.Error, String.Format(message, args));
         }
 
         internal void LogTrace(string message, params object[] args)
         {
+            this.OnCapiLogging(LogLevel.Trace, String.Format(message, args));
         }
 
         internal void LogNotice(string message, params object[] args)
         {
+            this.OnCapiLogging(LogLevel.Info, String.Format(message, args));
         }
 
 		/// <summary>
@@ -180,11 +236,13 @@ namespace Belrinia.Capi
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
+				this.Logged += value;
 			}
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
+				this.Logged -= value;
 			}
 		}
 
@@ -195,6 +253,9 @@ namespace Belrinia.Capi
 		/// <param name="message"></param>
 		private void OnCapiLogging(LogLevel messageLevel, string message)
 		{
+			EventHandler<LoggingEventArgs> handler = this.Logged;
+			if (handler != null && messageLevel >= this.logLevel)
+				handler(this, new LoggingEventArgs(message, messageLevel, typeof(Capi).FullName));
 		}
 		#endregion
 
@@ -207,11 +268,12 @@ namespace Belrinia.Capi
 		{
 			get
 			{
-				return 0;
+				return this.appId;
 			}
 
 			private set
 			{
+				this.appId = value;
 			}
 		}
 
@@ -223,11 +285,12 @@ namespace Belrinia.Capi
 		{
 			get
 			{
-				return 0;
+				return Interlocked.Increment(ref this.nextNumber) & 0xFFFF;
 			}
 
 			private set
 			{
+				this.nextNumber = value;
 			}
 		}
 
@@ -240,7 +303,7 @@ namespace Belrinia.Capi
 			get
 			{
 				return 
-					true;
+					Interop.CapiNative.IsInstalled() == 0;
 			}
 		}
 
@@ -252,8 +315,10 @@ namespace Belrinia.Capi
 		{
 			get
 			{
+				System.Text.StringBuilder buffer = new System.Text.StringBuilder(64);
+				Interop.CapiNative.GetManufacturer(buffer);
 				return 
-					"";
+					buffer.ToString();
 			}
 		}
 
@@ -265,8 +330,10 @@ namespace Belrinia.Capi
 		{
 			get
 			{
+				System.Text.StringBuilder buffer = new System.Text.StringBuilder(64);
+				this.Check("CAPI_GET_SERIAL_NUMBER", Interop.CapiNative.GetSerialNumber(buffer));
 				return 
-					"";
+					buffer.ToString();
 			}
 		}
 
@@ -278,7 +345,9 @@ namespace Belrinia.Capi
 		{
 			get
 			{
-				return CapiTypes.capiVersionsValue;
+				CapiVersions versions;
+				this.Check("CAPI_GET_VERSION", Interop.CapiNative.GetVersion(out versions.CapiMajor, out versions.CapiMinor, out versions.ManufacturerMajor, out versions.ManufacturerMinor));
+				return versions;
 			}
 		}
 
@@ -289,7 +358,18 @@ namespace Belrinia.Capi
 		/// <returns>A DataStructure object</returns>
 		public DataStructure CapiProfile(int controller)
 		{
-			return null;
+			IntPtr buffer = Marshal.AllocHGlobal(64);
+			try
+			{
+				this.Check("CAPI_GET_PROFILE", Interop.CapiNative.GetProfile(buffer, controller));
+				byte[] profile = new byte[64];
+				Marshal.Copy(buffer, profile, 0, profile.Length);
+				return new DataStructure(profile);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal(buffer);
+			}
 		}
 		#endregion
 
@@ -302,7 +382,9 @@ namespace Belrinia.Capi
 		/// <returns>The <see cref="Belrinia.Capi.CapiController"/> object that represents the controller.</returns>
 		public CapiController GetController(int controllerNumber)
 		{
-			return null;
+			CapiController controller;
+			this.capiControllers.TryGetValue(controllerNumber, out controller);
+			return controller;
 		}
 
 		#endregion
@@ -317,11 +399,13 @@ namespace Belrinia.Capi
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
+				this.CapiReceive += value;
 			}
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
+				this.CapiReceive -= value;
 			}
 		}
 
@@ -332,6 +416,9 @@ namespace Belrinia.Capi
 		/// <param name="e">A <see cref="Belrinia.Capi.CapiMessageEventArgs"/> object.</param>
 		protected void OnCapiMessageReceived(object sender, CapiMessageEventArgs e)
 		{
+			EventHandler<CapiMessageEventArgs> handler = this.CapiReceive;
+			if (handler != null)
+				handler(sender, e);
 		}
 
 		/// <summary>
@@ -342,11 +429,13 @@ namespace Belrinia.Capi
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
+				this.CapiSend += value;
 			}
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
+				this.CapiSend -= value;
 			}
 		}
 
@@ -357,13 +446,63 @@ namespace Belrinia.Capi
 		/// <param name="e">A <see cref="Belrinia.Capi.CapiMessageEventArgs"/> object.</param>
 		protected void OnCapiMessageSent(object sender, CapiMessageEventArgs e)
 		{
+			EventHandler<CapiMessageEventArgs> handler = this.CapiSend;
+			if (handler != null)
+				handler(sender, e);
 		}
 		#endregion
 
 		#region Thread Entries
 
+		/// <summary>
+		/// Fetches each message, builds its class, hands a confirmation to its request and then
+		/// raises the events.
+		/// </summary>
 		private void ListenThreadEntry()
 		{
+			while (this.isListeningBegan && this.listeningThread == Thread.CurrentThread)
+			{
+				IntPtr received;
+				int result = Interop.CapiNative.GetMessage(this.appId, out received);
+				if (result == (int)CapiResults.MsgQueueEmpty)
+				{
+					// Polled rather than CAPI_WAIT_FOR_SIGNAL, which would hold the thread in the DLL
+					// after StopListening.
+					Thread.Sleep(10);
+					continue;
+				}
+				if (result != 0)
+				{
+					this.LogError("CAPI_GET_MESSAGE failed: {0}", (CapiResults)result);
+					return;
+				}
+
+				try
+				{
+					CapiMessage rawMessage = new CapiMessage(received);
+					CapiController controller = this.GetController(rawMessage.ControllerNumber);
+					CapiMessage message = controller != null ? controller.CreateCapiMessage((int)rawMessage.Command, rawMessage) : rawMessage;
+					message.Application = this;
+					this.LogDebug("Received {0} ({1})", message.Command, message.GetAdditionalInformations());
+
+					CapiMessage request = null;
+					if (message.IsConfirmation)
+						lock (this.capiMessageTable)
+							if (this.capiMessageTable.TryGetValue(message.MessageNumber, out request))
+								this.capiMessageTable.Remove(message.MessageNumber);
+					if (request != null)
+						request.ConfirmationMessage = message;
+
+					CapiMessageEventArgs e = new CapiMessageEventArgs(message, 0);
+					this.OnCapiMessageReceived(this, e);
+					if (controller != null)
+						controller.RaiseCapiMessageReceived(this, e);
+				}
+				catch (Exception exception)
+				{
+					this.LogError("Error on a received message: {0}", exception.Message);
+				}
+			}
 		}
 
 		private void ResampleThreadEntry()
@@ -377,10 +516,30 @@ namespace Belrinia.Capi
 		/// Send a <see cref="Belrinia.Capi.CapiMessage"/> to CAPI.
 		/// </summary>
 		/// <param name="message">The message to send.</param>
-		/// <returns>The CAPI message number this message sent with.</returns>
+		/// <returns>The CAPI result code of CAPI_PUT_MESSAGE.</returns>
 		public int SendMessage(CapiMessage message)
 		{
-			return 0;
+			// The confirmation may arrive before CAPI_PUT_MESSAGE returns.
+			if (message.IsRequest)
+				lock (this.capiMessageTable)
+					this.capiMessageTable[message.MessageNumber] = message;
+
+			int result = Interop.CapiNative.PutMessage(this.appId, message.messageBufferPointer);
+			if (result != 0)
+			{
+				lock (this.capiMessageTable)
+					this.capiMessageTable.Remove(message.MessageNumber);
+				this.LogError("CAPI_PUT_MESSAGE of {0} failed: {1}", message.Command, (CapiResults)result);
+			}
+			else
+				this.LogDebug("Sent {0} ({1})", message.Command, message.GetAdditionalInformations());
+
+			CapiMessageEventArgs e = new CapiMessageEventArgs(message, result);
+			this.OnCapiMessageSent(this, e);
+			CapiController controller = this.GetController(message.ControllerNumber);
+			if (controller != null)
+				controller.RaiseCapiMessageSent(this, e);
+			return result;
 		}
 		#endregion
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 
 using Belrinia.Capi.Enumerations;
 
@@ -30,6 +31,8 @@ namespace Belrinia.Capi
 		/// <param name="controllerNumber">The controller number as assigned by CAPI.</param>
 		internal CapiController(Capi application, int controllerNumber)
 		{
+			this.application = application;
+			this.controllerNumber = controllerNumber;
 		}
 
 		#endregion
@@ -43,11 +46,12 @@ namespace Belrinia.Capi
 		{
 			get
 			{
-				return null;
+				return this.application;
 			}
 
 			internal set
 			{
+				this.application = value;
 			}
 		}
 
@@ -59,11 +63,12 @@ namespace Belrinia.Capi
 		{
 			get
 			{
-				return 0;
+				return this.controllerNumber;
 			}
 
 			set
 			{
+				this.controllerNumber = value;
 			}
 		}
 
@@ -76,7 +81,7 @@ namespace Belrinia.Capi
 			get
 			{
 				return 
-					true;
+					this.isRegistered;
 			}
 		}
 		#endregion
@@ -92,7 +97,7 @@ namespace Belrinia.Capi
 		{
 			get
 			{
-				return true;
+				return this.isDisposed;
 			}
 		}
 
@@ -101,6 +106,8 @@ namespace Belrinia.Capi
 		/// </summary>
 		public void Dispose()
 		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
 		}
 
 		/// <summary>
@@ -109,6 +116,7 @@ namespace Belrinia.Capi
 		/// <param name="disposing">if set to <c>true</c> [disposing].</param>
 		protected virtual void Dispose(bool disposing)
 		{
+			this.isDisposed = true;
 		}
 		#endregion
 
@@ -116,10 +124,12 @@ namespace Belrinia.Capi
 		/// <summary>
 		/// Registers this controller.
 		/// </summary>
+		/// <returns>true when the LISTEN_CONF said Ok</returns>
 		public bool Register()
 		{
+			this.isRegistered = this.Listen(CIPMask.cipMaskNoProfile);
 			return 
-				true;
+				this.isRegistered;
 		}
 
 		/// <summary>
@@ -127,6 +137,17 @@ namespace Belrinia.Capi
 		/// </summary>
 		public void Unregister()
 		{
+			this.Listen(CIPMask.cipMaskNone);
+			this.isRegistered = false;
+		}
+
+		/// <summary>
+		/// Sends LISTEN_REQ for the services of <paramref name="cipMask"/> (bit 0: every service).
+		/// </summary>
+		private bool Listen(CIPMask cipMask)
+		{
+			CapiMessage_LISTEN_REQ request = new CapiMessage_LISTEN_REQ(this.application, this.controllerNumber, InfoMask.None, cipMask, 0);
+			return request.SendMessage() == 0 && request.WaitForConfirmation(3000) && request.ConfirmationInfo == CapiResults.Ok;
 		}
 		#endregion
 
@@ -140,11 +161,13 @@ namespace Belrinia.Capi
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
+				this.CapiReceive += value;
 			}
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
+				this.CapiReceive -= value;
 			}
 		}
 
@@ -155,6 +178,9 @@ namespace Belrinia.Capi
 		/// <param name="e">A <see cref="Belrinia.Capi.CapiMessageEventArgs"/> class.</param>
 		internal void RaiseCapiMessageReceived(object sender, CapiMessageEventArgs e)
 		{
+			EventHandler<CapiMessageEventArgs> handler = this.CapiReceive;
+			if (handler != null)
+				handler(sender, e);
 		}
 
 		/// <summary>
@@ -165,11 +191,13 @@ namespace Belrinia.Capi
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
+				this.CapiSend += value;
 			}
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
+				this.CapiSend -= value;
 			}
 		}
 
@@ -180,6 +208,9 @@ namespace Belrinia.Capi
 		/// <param name="e">A <see cref="Belrinia.Capi.CapiMessageEventArgs"/> class.</param>
 		internal void RaiseCapiMessageSent(object sender, CapiMessageEventArgs e)
 		{
+			EventHandler<CapiMessageEventArgs> handler = this.CapiSend;
+			if (handler != null)
+				handler(sender, e);
 		}
 		#endregion
 
@@ -193,7 +224,19 @@ namespace Belrinia.Capi
 		/// <returns>A <see cref="Belrinia.Capi.CapiMessage"/> class.</returns>
 		public CapiMessage CreateCapiMessage(int message, CapiMessage baseMessage)
 		{
-			return null;
+			Type messageType;
+			CapiMessage result = Capi.messageTypes.TryGetValue(message, out messageType) ? (CapiMessage)Activator.CreateInstance(messageType, true) : new CapiMessage();
+			result.AttachApplication(this.application);
+			GCHandle buffer = GCHandle.Alloc(baseMessage.MessageBuffer, GCHandleType.Pinned);
+			try
+			{
+				result.AttachMessageBuffer(buffer.AddrOfPinnedObject());
+			}
+			finally
+			{
+				buffer.Free();
+			}
+			return result;
 		}
 		#endregion
 	}

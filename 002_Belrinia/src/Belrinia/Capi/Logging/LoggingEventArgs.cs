@@ -17,6 +17,7 @@ namespace Belrinia.Capi.Logging
 		/// </summary>
 		public LoggingEventArgs()
 		{
+			this.timeStamp = DateTime.Now;
 		}
 
 		/// <summary>
@@ -24,7 +25,9 @@ namespace Belrinia.Capi.Logging
 		/// class with a logging message.
 		/// </summary>
 		public LoggingEventArgs(String message)
+			: this()
 		{
+			this.message = message;
 		}
 
 		/// <summary>
@@ -32,7 +35,9 @@ namespace Belrinia.Capi.Logging
 		/// a logging message and the level of a LogEvent.
 		/// </summary>
 		public LoggingEventArgs(String message, LogLevel level)
+			: this(message)
 		{
+			this.level = level;
 		}
 
 		/// <summary>
@@ -40,7 +45,9 @@ namespace Belrinia.Capi.Logging
 		/// a logging message and the level of a LogEvent.
 		/// </summary>
 		public LoggingEventArgs(String message, LogLevel level, String source)
+			: this(message, level)
 		{
+			this.source = source;
 		}
 
 		#region [ Public Properties ] --------------------------------------
@@ -48,22 +55,22 @@ namespace Belrinia.Capi.Logging
 		/// <summary>
 		/// This property sets the time of a LogEvent.
 		/// </summary>
-		public DateTime TimeStamp { set {} }
+		public DateTime TimeStamp { set { this.timeStamp = value; } }
 
 		/// <summary>
 		/// This property sets the level of a LogEvent.
 		/// </summary>
-		public LogLevel LogLevel { set {} }
+		public LogLevel LogLevel { set { this.level = value; } }
 
 		/// <summary>
 		/// This property gets or sets the source of a LogEvent.
 		/// </summary>
-		public String LogSource { get { return ""; } set {} }
+		public String LogSource { get { return this.source; } set { this.source = value; } }
 
 		/// <summary>
 		/// This property gets or sets the logging message
 		/// </summary>
-		public String Message { get { return ""; } set {} }
+		public String Message { get { return this.message; } set { this.message = value; } }
 		
 		#endregion
 	}

@@ -36,6 +36,7 @@ namespace Belrinia.Capi.Structures
       int octet = this.ReadByte(0);
       this.numberType = (NumberType)(octet & 0x70);
       this.numberingPlan = (NumberingPlan)(octet & 0x0F);
+      this.Seek(2);
       this.number = this.ReadString(this.Count - 2);
     }
 

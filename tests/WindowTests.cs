@@ -1,0 +1,63 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace CapiControl.Tests
+{
+    /// <summary>
+    /// The CAPI-Modul and CAPI-Tests jobs, through the window's buttons, on the device stand-in.
+    /// </summary>
+    public class WindowTests
+    {
+        [Fact]
+        public void CapiTestShowsWhatTheDeviceReports()
+        {
+            using (Window window = new Window())
+            {
+                window.Click("buttonCapiTest");
+                string[] rows = window.Rows;
+                Assert.Equal(5, rows.Length);
+                Assert.EndsWith("'CAPI_INSTALLED' successfully tested: CAPI is installed", rows[0]);
+                Assert.EndsWith("CAPI manufacurer is 'ISDN line stand-in'", rows[1]);
+                Assert.EndsWith("CAPI serial number is '0000001'", rows[2]);
+                Assert.EndsWith("CAPI version is 2.0, manufacturer version is 1.0", rows[3]);
+                Assert.EndsWith("'CAPI_GET_PROFILE' successfully tested: Controllers: 1", rows[4]);
+            }
+        }
+
+        [Fact]
+        public void InitializeLoggingAndTheCallTestWithoutConnection()
+        {
+            using (Window window = new Window())
+            {
+                window.Click("buttonInitializeCapi");
+                Assert.EndsWith("'CAPI wrapper' successfully initialized: CAPI wrapper is running", window.Rows.Last());
+                Assert.True(window.Control<Button>("buttonStartListening").Enabled);
+
+                window.Click("buttonStartListening");
+                Assert.True(window.Until(() => window.Rows.Any(row => row.Contains("<=\tLISTEN_CONF\t14\tController 1, Info Ok")), 5));
+
+                window.Control<NumericUpDown>("numericUpDownCallsWithoutConnection").Value = 1;
+                window.Click("buttonStartCallingWithoutConnection");
+                string[] expected =
+                {
+                    "=>\tCONNECT_REQ\t34\tController 1, CIP cipValueAudio3_1Khz, Called '**21', Calling '**21'",
+                    "<=\tCONNECT_CONF\t14\tPLCI 0x00000101, Info Ok",
+                    "=>\tCONNECT_IND\t34\tPLCI 0x00000201, CIP cipValueAudio3_1Khz, Called '**21', Calling '**21'",
+                    "=>\tDISCONNECT_REQ\t13\tPLCI 0x00000101",
+                    "<=\tDISCONNECT_CONF\t14\tPLCI 0x00000101, Info Ok",
+                    "=>\tDISCONNECT_IND\t14\tPLCI 0x00000101, Reason Ok",
+                    "=>\tDISCONNECT_IND\t14\tPLCI 0x00000201, Reason NormalCallClearing",
+                    "<=\tDISCONNECT_RESP\t12\tPLCI 0x00000201",
+                };
+                Assert.True(window.Until(() => expected.All(row => window.Rows.Any(line => line.EndsWith(row))), 10), string.Join("\n", window.Rows));
+
+                window.Click("buttonStopListening");
+                int count = window.Rows.Length;
+                Assert.Contains("LISTEN_CONF", window.Rows.Last());
+                window.Until(() => false, 1);
+                Assert.Equal(count, window.Rows.Length);
+            }
+        }
+    }
+}
