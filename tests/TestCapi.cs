@@ -11,10 +11,8 @@ namespace CapiControl.Tests
     public class TestCapi : ICapi
     {
         public readonly List<byte[]> Sent = new List<byte[]>();
-        private int number = 0x41;
-
         public int AppId { get { return 7; } }
-        public int NextMessageNumber { get { return this.number++; } }
+        public int NextMessageNumber { get { return 0x41; } }
 
         public int SendMessage(CapiMessage message)
         {

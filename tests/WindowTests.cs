@@ -53,8 +53,8 @@ namespace CapiControl.Tests
                 Assert.True(window.Until(() => expected.All(row => window.Rows.Any(line => line.EndsWith(row))), 10), string.Join("\n", window.Rows));
 
                 window.Click("buttonStopListening");
+                Assert.True(window.Until(() => window.Rows.Last().Contains("<=\tLISTEN_CONF"), 5));
                 int count = window.Rows.Length;
-                Assert.Contains("LISTEN_CONF", window.Rows.Last());
                 window.Until(() => false, 1);
                 Assert.Equal(count, window.Rows.Length);
             }
