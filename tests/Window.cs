@@ -78,6 +78,26 @@ namespace CapiControl.Tests
             timer.Start();
         }
 
+        /// <summary>
+        /// The text of a message box.
+        /// </summary>
+        public static string BoxText(Form box)
+        {
+            return (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+        }
+
+        /// <summary>
+        /// Clicks <paramref name="button"/> and answers the message box it shows.
+        /// </summary>
+        /// <returns>the box's text</returns>
+        public string ClickAndAnswerBox(string button)
+        {
+            string text = null;
+            Answer(box => { text = BoxText(box); box.Close(); });
+            this.Click(button);
+            return text;
+        }
+
         public void Dispose()
         {
             this.Form.Close();
