@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using Belrinia.Capi;
 using System.Windows.Forms;
 using Xunit;
 
@@ -58,6 +63,47 @@ namespace CapiControl.Tests
                 window.Until(() => false, 1);
                 Assert.Equal(count, window.Rows.Length);
             }
+        }
+
+        [Fact]
+        public void CallTestWithConnectionPlaysTheSoundFile()
+        {
+            byte[] sound = new byte[3000];
+            new Random(7).NextBytes(sound);
+            string soundFile = Path.GetTempFileName();
+            File.WriteAllBytes(soundFile, sound);
+            using (Window window = new Window())
+            {
+                window.Click("buttonInitializeCapi");
+                window.Click("buttonStartListening");
+                List<byte> heard = new List<byte>();
+                ICapi capi = (ICapi)typeof(MainForm).GetField("capi", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window.Form);
+                capi.CapiMessageReceived += (sender, e) => { if (e.CapiMessage is CapiMessage_DATA_B3_IND) lock (heard) heard.AddRange(((CapiMessage_DATA_B3_IND)e.CapiMessage).Data); };
+
+                window.Control<NumericUpDown>("numericUpDownCallsWithConnection").Value = 1;
+                Window.Answer(dialog =>
+                {
+                    dialog.Controls.OfType<ComboBox>().First(box => box.GetType() == typeof(ComboBox) && box.DropDownStyle == ComboBoxStyle.DropDown).Text = soundFile;
+                    ((Button)dialog.AcceptButton).PerformClick();
+                });
+                window.Click("buttonStartCallingWithConnection");
+
+                string[] expected =
+                {
+                    "=>\tCONNECT_ACTIVE_IND\t15\tPLCI 0x00000101, Connected ''",
+                    "=>\tCONNECT_B3_ACTIVE_IND\t13\tNCCI 0x00010201, NCPI ",
+                    "=>\tDATA_B3_IND\t30\tNCCI 0x00010101, Length 2048, Handle ",
+                    "=>\tDATA_B3_IND\t30\tNCCI 0x00010101, Length 952, Handle ",
+                    "=>\tDISCONNECT_IND\t14\tPLCI 0x00000101, Reason Ok",
+                    "=>\tDISCONNECT_IND\t14\tPLCI 0x00000201, Reason NormalCallClearing",
+                };
+                Assert.True(window.Until(() => expected.All(row => window.Rows.Any(line => line.Contains(row))), 15), string.Join("\n", window.Rows));
+                Assert.Equal(2, window.Rows.Count(line => line.Contains("\tDATA_B3_RESP\t14\tNCCI 0x00010101")));
+                lock (heard)
+                    Assert.Equal(sound, heard);
+                window.Click("buttonStopListening");
+            }
+            File.Delete(soundFile);
         }
     }
 }

@@ -202,6 +202,14 @@ namespace CapiControl
             // Disconnect indications are answered automatically.
             if (e.CapiMessage.Command == Belrinia.Capi.Enumerations.CapiCommand.DISCONNECT_IND)
                 new Belrinia.Capi.CapiMessage(this.capi, e.CapiMessage).SendMessage();
+
+            // Data is answered automatically, so that CAPI frees the data block.
+            if (e.CapiMessage.Command == Belrinia.Capi.Enumerations.CapiCommand.DATA_B3_IND)
+            {
+                Belrinia.Capi.CapiMessage_DATA_B3_RESP messageDATA_B3_RESP = new Belrinia.Capi.CapiMessage_DATA_B3_RESP(this.capi, e.CapiMessage);
+                messageDATA_B3_RESP.DataHandle = ((Belrinia.Capi.CapiMessage_DATA_B3_IND)e.CapiMessage).DataHandle;
+                messageDATA_B3_RESP.SendMessage();
+            }
         }
 
 
@@ -539,9 +547,105 @@ namespace CapiControl
         }
 
 
+        /// <summary>
+        /// Tests calling a number with a CAPI connection: the call is answered on this application,
+        /// which plays a sound file as the announcement that the calling side listens to
+        /// </summary>
         private void buttonStartCallingWithConnection_Click(object sender, EventArgs e)
         {
+            // Let the user choose the sound file to play
+            OpenFileDialog dialog = new OpenFileDialog();
+            if (dialog.ShowDialog() != DialogResult.OK)
+                return;
+            String soundFile = dialog.FileName;
 
+            // The test runs on a new foreground thread like the test without connection, with the
+            // same number on controller 1. The call arrives on this same application, which then
+            // is the answering side too.
+            Thread testThread = new Thread(delegate()
+            {
+                byte[] sound = File.ReadAllBytes(soundFile);
+
+                for (int testIndex = 0; testIndex < this.numericUpDownCallsWithConnection.Value; testIndex++)
+                {
+                    // Call with a voice B channel
+                    Belrinia.Capi.CapiMessage_CONNECT_REQ messageCONNECT_REQ = new Belrinia.Capi.CapiMessage_CONNECT_REQ(this.capi, 1, "**21", "**21", Belrinia.Capi.Enumerations.CIPValue.cipValueAudio3_1Khz);
+                    messageCONNECT_REQ.BProtocol = new Belrinia.Capi.Structures.VoiceProtocol();
+                    // A send error, or no confirmation within 3000 ms, skips straight to the next
+                    // call, and a nonzero confirmation info ends the whole thread, as in the test
+                    // without connection.
+                    if (messageCONNECT_REQ.SendMessage() != (int)Belrinia.Capi.Enumerations.CapiResults.Ok)
+                        continue;
+
+                    if (messageCONNECT_REQ.WaitForConfirmation(3000) == false)
+                        continue;
+
+                    if (messageCONNECT_REQ.ConfirmationInfo != (Belrinia.Capi.Enumerations.CapiResults)0)
+                        return;
+
+                    // Answer the incoming call with a voice B channel
+                    Belrinia.Capi.CapiMessage_CONNECT_IND messageCONNECT_IND = this.WaitForMessage(Belrinia.Capi.Enumerations.CapiCommand.CONNECT_IND, 5000) as Belrinia.Capi.CapiMessage_CONNECT_IND;
+                    if (messageCONNECT_IND != null)
+                    {
+                        Belrinia.Capi.CapiMessage_CONNECT_RESP messageCONNECT_RESP = new Belrinia.Capi.CapiMessage_CONNECT_RESP(this.capi, messageCONNECT_IND, Belrinia.Capi.Enumerations.CapiReject.Accept);
+                        messageCONNECT_RESP.BProtocol = new Belrinia.Capi.Structures.VoiceProtocol();
+
+                        // Once connected, the calling side connects the B channel and the
+                        // answering side answers it
+                        Belrinia.Capi.CapiMessage_CONNECT_B3_IND messageCONNECT_B3_IND = null;
+                        if (messageCONNECT_RESP.SendMessage() == (int)Belrinia.Capi.Enumerations.CapiResults.Ok
+                            && this.WaitForMessage(Belrinia.Capi.Enumerations.CapiCommand.CONNECT_ACTIVE_IND, 5000) != null)
+                        {
+                            Belrinia.Capi.CapiMessage_CONNECT_B3_REQ messageCONNECT_B3_REQ = new Belrinia.Capi.CapiMessage_CONNECT_B3_REQ(this.capi, messageCONNECT_REQ.ConfirmationMessage);
+                            if (messageCONNECT_B3_REQ.SendMessage() == (int)Belrinia.Capi.Enumerations.CapiResults.Ok
+                                && messageCONNECT_B3_REQ.WaitForConfirmation(3000)
+                                && messageCONNECT_B3_REQ.ConfirmationInfo == Belrinia.Capi.Enumerations.CapiResults.Ok)
+                                messageCONNECT_B3_IND = this.WaitForMessage(Belrinia.Capi.Enumerations.CapiCommand.CONNECT_B3_IND, 5000) as Belrinia.Capi.CapiMessage_CONNECT_B3_IND;
+                        }
+
+                        if (messageCONNECT_B3_IND != null
+                            && new Belrinia.Capi.CapiMessage_CONNECT_B3_RESP(this.capi, messageCONNECT_B3_IND, Belrinia.Capi.Enumerations.CapiReject.Accept).SendMessage() == (int)Belrinia.Capi.Enumerations.CapiResults.Ok
+                            && this.WaitForMessage(Belrinia.Capi.Enumerations.CapiCommand.CONNECT_B3_ACTIVE_IND, 5000) != null)
+                        {
+                            // The answering side plays the sound file in blocks of at most 2048
+                            // bytes. The calling side's DATA_B3_IND are answered by the receive
+                            // handler.
+                            int dataHandle = 0;
+                            for (int index = 0; index < sound.Length; dataHandle++)
+                            {
+                                Belrinia.Capi.CapiMessage_DATA_B3_REQ messageDATA_B3_REQ = new Belrinia.Capi.CapiMessage_DATA_B3_REQ(this.capi, messageCONNECT_B3_IND);
+                                index += messageDATA_B3_REQ.WriteData(sound, index, dataHandle, Belrinia.Capi.Enumerations.B3DataFlags.None);
+                                bool sent = messageDATA_B3_REQ.SendMessage() == (int)Belrinia.Capi.Enumerations.CapiResults.Ok
+                                    && messageDATA_B3_REQ.WaitForConfirmation(3000)
+                                    && messageDATA_B3_REQ.ConfirmationInfo == Belrinia.Capi.Enumerations.CapiResults.Ok;
+                                messageDATA_B3_REQ.Dispose();
+                                if (!sent)
+                                    break;
+                            }
+
+                            // Listen until the last block has arrived
+                            Thread.Sleep(1000);
+                        }
+                    }
+
+                    // The calling side clears the call, as the test without connection does
+                    Belrinia.Capi.CapiMessage_DISCONNECT_REQ messageDISCONNECT_REQ = new Belrinia.Capi.CapiMessage_DISCONNECT_REQ(this.capi, messageCONNECT_REQ.ConfirmationMessage);
+                    messageDISCONNECT_REQ.SendMessage();
+                    messageDISCONNECT_REQ.WaitForConfirmation(3000);
+
+                    Belrinia.Capi.CapiMessage_DISCONNECT_IND messageDISCONNECT_IND = this.WaitForMessage(Belrinia.Capi.Enumerations.CapiCommand.DISCONNECT_IND, 3000) as Belrinia.Capi.CapiMessage_DISCONNECT_IND;
+                    if (messageDISCONNECT_IND != null)
+                    {
+                        Belrinia.Capi.CapiMessage_DISCONNECT_RESP messageDISCONNECT_RESP = new Belrinia.Capi.CapiMessage_DISCONNECT_RESP(this.capi, messageDISCONNECT_IND);
+                        messageDISCONNECT_RESP.SendMessage();
+                    }
+
+                    // Wait a moment before next call
+                    Thread.Sleep(2500);
+                }
+            });
+
+            testThread.Start();
         }
 
         private void labelDeployCapiWrapper_Click(object sender, EventArgs e)
