@@ -135,6 +135,18 @@ static void start(struct out *o, int command, int sub, int number, uint32_t addr
 	w32(o, address);
 }
 
+/* Hands a message to its application's queue. */
+static void enqueue(struct message *m)
+{
+	struct appl *a = &appls[m->appl];
+	if (a->tail)
+		a->tail->next = m;
+	else
+		a->head = m;
+	a->tail = m;
+	a->signalPending = 1;
+}
+
 static void deliver(int appl, struct out *o, int delayed)
 {
 	struct message *m = calloc(1, sizeof *m);
@@ -154,13 +166,7 @@ static void deliver(int appl, struct out *o, int delayed)
 		pthread_cond_signal(&lineWake);
 		return;
 	}
-	struct appl *a = &appls[appl];
-	if (a->tail)
-		a->tail->next = m;
-	else
-		a->head = m;
-	a->tail = m;
-	a->signalPending = 1;
+	enqueue(m);
 	pthread_cond_broadcast(&queued);
 }
 
@@ -196,17 +202,10 @@ static void *lineThread(void *unused)
 			if (!pending)
 				pendingTail = NULL;
 			m->next = NULL;
-			struct appl *a = &appls[m->appl];
-			if (!a->used) {
-				free(m);
-				continue;
-			}
-			if (a->tail)
-				a->tail->next = m;
+			if (appls[m->appl].used)
+				enqueue(m);
 			else
-				a->head = m;
-			a->tail = m;
-			a->signalPending = 1;
+				free(m);
 		}
 		pthread_cond_broadcast(&queued);
 		pthread_mutex_unlock(&lock);
