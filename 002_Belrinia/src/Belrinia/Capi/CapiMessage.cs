@@ -423,15 +423,16 @@ namespace Belrinia.Capi
 
         protected void WriteString(string content, int length)
         {
-            byte[] buffer = new byte[length];
-            Encoding.ASCII.GetBytes(content, 0, Math.Min(content.Length, length), buffer, 0);
-            this.WriteBytes(buffer);
+            DataStructure text = new DataStructure();
+            text.WriteString(content, length);
+            this.WriteBytes(text.ToArray());
         }
 
         protected void WriteString(string content)
         {
-            this.WriteLength(content.Length);
-            this.WriteBytes(Encoding.ASCII.GetBytes(content));
+            DataStructure text = new DataStructure();
+            text.WriteString(content);
+            this.WriteBytes(text.ToArray());
         }
 
         protected void WriteStruct(object val)
