@@ -168,7 +168,6 @@ namespace Belrinia.Capi
             this.writePosition = 0;
             this.messageBufferLength = 0;
             this.confirmationReceived = false;
-            this.waitingForConfirmation = this.IsRequest;
         }
 
         /// <summary>
@@ -279,7 +278,6 @@ namespace Belrinia.Capi
                     else
                         this.confirmationInfoField = (CapiResults)value.ReadWord(value.Command == CapiCommand.DATA_B3_CONF ? 14 : 12);
                     this.confirmationReceived = true;
-                    this.waitingForConfirmation = false;
                     Monitor.PulseAll(this);
                 }
             }
