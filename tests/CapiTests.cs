@@ -103,6 +103,26 @@ namespace CapiControl.Tests
         }
 
         [Fact]
+        public void ReleaseDuringACallLeavesNothingForTheNextApplication()
+        {
+            using (Line caller = new Line(false))
+            {
+                Line callee = new Line(true);
+                Sent(new CapiMessage_CONNECT_REQ(caller.Capi, 1, "**21", "", CIPValue.cipValueSpeech));
+                int appId = callee.Capi.AppId;
+                callee.Dispose();
+                using (Line next = new Line(true))
+                {
+                    Assert.Equal(appId, next.Capi.AppId);
+                    Assert.Equal(CapiResults.NormalCallClearing, caller.Expect<CapiMessage_DISCONNECT_IND>().Reason);
+                    System.Threading.Thread.Sleep(300);
+                    Assert.Throws<System.TimeoutException>(() => next.Expect<CapiMessage_CONNECT_IND>(0));
+                    Assert.Throws<System.TimeoutException>(() => next.Expect<CapiMessage_DISCONNECT_IND>(0));
+                }
+            }
+        }
+
+        [Fact]
         public void LoggingHonoursTheLevel()
         {
             using (Capi capi = new Capi())

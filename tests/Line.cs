@@ -30,11 +30,11 @@ namespace CapiControl.Tests
         }
 
         /// <summary>
-        /// Waits up to 3 s for a message of type T that has not been taken yet.
+        /// Waits up to 3 s (or the milliseconds given) for a message of type T that has not been taken yet.
         /// </summary>
-        public T Expect<T>() where T : CapiMessage
+        public T Expect<T>(int milliseconds = 3000) where T : CapiMessage
         {
-            DateTime end = DateTime.Now.AddSeconds(3);
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
             lock (this.received)
             {
                 while (true)

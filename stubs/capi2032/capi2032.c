@@ -612,6 +612,18 @@ unsigned int CAPI_RELEASE(int applId)
 	for (int p = 0; p < MAX_PLCIS; p++)
 		if (plcis[p].used && plcis[p].appl == applId)
 			freePlci(p);
+	struct message **link = &pending;
+	pendingTail = NULL;
+	while (*link) {
+		struct message *m = *link;
+		if (m->appl == applId) {
+			*link = m->next;
+			free(m);
+		} else {
+			pendingTail = m;
+			link = &m->next;
+		}
+	}
 	struct appl *a = &appls[applId];
 	while (a->head) {
 		struct message *m = a->head;

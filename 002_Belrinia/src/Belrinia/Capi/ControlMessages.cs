@@ -464,6 +464,7 @@ namespace Belrinia.Capi
 			this.Selector = ( FacilitySelector)this.ReadWord();
 			{
 			DataStructure fsParameters = base.ReadStructure();
+			this._parameters = fsParameters;
 			{
 			this._text = base.ReadString(fsParameters, 0); ;
 			}
