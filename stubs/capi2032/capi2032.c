@@ -202,10 +202,7 @@ static void *lineThread(void *unused)
 			if (!pending)
 				pendingTail = NULL;
 			m->next = NULL;
-			if (appls[m->appl].used)
-				enqueue(m);
-			else
-				free(m);
+			enqueue(m);
 		}
 		pthread_cond_broadcast(&queued);
 		pthread_mutex_unlock(&lock);
