@@ -41,6 +41,8 @@ namespace CapiControl.Tests
 
                 window.Click("buttonStartListening");
                 Assert.True(window.Until(() => window.Rows.Any(row => row.Contains("<=\tLISTEN_CONF\t14\tController 1, Info Ok")), 5));
+                // The CAPI test in between leaves the initialized wrapper in place for the call test.
+                window.Click("buttonCapiTest");
 
                 window.Control<NumericUpDown>("numericUpDownCallsWithoutConnection").Value = 1;
                 window.Click("buttonStartCallingWithoutConnection");

@@ -2,8 +2,8 @@
  * Drives a CAPI wrapper from one window: it probes the interface, creates and initializes a
  * wrapper instance, logs every message the wrapper reports as sent or received, and runs a
  * repeated connect-and-disconnect call test. The wrapper instance lives in the capi field. The
- * CAPI-Test and Initialize buttons replace it, and the listening, logging and call-test code all
- * use whichever instance is current. Wrapper events may arrive off the UI thread, so both logging
+ * CAPI-Test button creates it when there is none, the Initialize button replaces it, and the
+ * listening, logging and call-test code all use whichever instance is current. Wrapper events may arrive off the UI thread, so both logging
  * methods marshal themselves onto it before touching the list view. Other buttons copy the wrapper
  * files to a folder and register or unregister every wrapper DLL in the working directory with
  * COM+.
@@ -219,10 +219,12 @@ namespace CapiControl
         private void buttonCapiTest_Click(object sender, EventArgs e)
         {
             // Get the result from the Belrinia.Capi wrapper
-            this.capi = new Belrinia.Capi.Capi();
+            if (this.capi == null)
+                this.capi = new Belrinia.Capi.Capi();
 
-            // A fresh wrapper instance is stored in capi and probed without calling Initialize or
-            // attaching the message handlers. Each of the five probes below follows the same
+            // Without a wrapper, a fresh instance is stored in capi and probed without calling
+            // Initialize or attaching the message handlers. An initialized wrapper is probed as it
+            // is and goes on listening for the other buttons. Each of the five probes below follows the same
             // pattern: set the command label, clear lastException, build the result text, then log
             // either the result or the full exception in finally. A failing probe is logged and
             // the next probe still runs.
