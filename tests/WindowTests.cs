@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using Belrinia.Capi;
 using System.Windows.Forms;
 using Xunit;
@@ -44,7 +45,11 @@ namespace CapiControl.Tests
                 // The CAPI test in between leaves the initialized wrapper in place for the call test.
                 window.Click("buttonCapiTest");
 
-                window.Control<NumericUpDown>("numericUpDownCallsWithoutConnection").Value = 1;
+                // A slow subscriber holds the second call's CONNECT_REQ until its CONNECT_IND has arrived.
+                int connects = 0;
+                ((ICapi)typeof(MainForm).GetField("capi", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window.Form)).CapiMessageSent +=
+                    (sender, e) => { if (e.CapiMessage is CapiMessage_CONNECT_REQ && ++connects == 2) Thread.Sleep(500); };
+                window.Control<NumericUpDown>("numericUpDownCallsWithoutConnection").Value = 2;
                 window.Click("buttonStartCallingWithoutConnection");
                 string[] expected =
                 {
@@ -58,6 +63,7 @@ namespace CapiControl.Tests
                     "<=\tDISCONNECT_RESP\t12\tPLCI 0x00000201",
                 };
                 Assert.True(window.Until(() => expected.All(row => window.Rows.Any(line => line.EndsWith(row))), 10), string.Join("\n", window.Rows));
+                Assert.True(window.Until(() => window.Rows.Count(row => row.EndsWith("<=\tDISCONNECT_RESP\t12\tPLCI 0x00000201")) == 2, 10), string.Join("\n", window.Rows));
 
                 window.Click("buttonStopListening");
                 Assert.True(window.Until(() => window.Rows.Last().Contains("<=\tLISTEN_CONF"), 5));

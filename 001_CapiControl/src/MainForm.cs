@@ -21,11 +21,11 @@ namespace CapiControl
     {
         private Belrinia.Capi.CapiMessage lastSentMessage = null;
         /// <summary>
-        /// Most recent message reported by the wrapper's receive event. WaitForMessage clears it
-        /// and polls it from the call-test thread, so this field is shared between that thread and
+        /// Messages reported by the wrapper's receive event, oldest first. WaitForMessage takes
+        /// them from the call-test thread, so this queue is shared between that thread and
         /// whichever thread raises the event.
         /// </summary>
-        private Belrinia.Capi.CapiMessage lastReceivedMessage = null;
+        private readonly System.Collections.Generic.Queue<Belrinia.Capi.CapiMessage> receivedMessages = new System.Collections.Generic.Queue<Belrinia.Capi.CapiMessage>();
         /// <summary>
         /// Current wrapper instance, null until the CAPI-Test or Initialize button creates one.
         /// Only the Initialize path calls Initialize and attaches the message handlers.
@@ -191,11 +191,12 @@ namespace CapiControl
         /// <param name="e"></param>
         private void capi_CapiMessageReceived(object sender, Belrinia.Capi.CapiMessageEventArgs e)
         {
-            // The message is stored before logging, so WaitForMessage polling on another thread
+            // The message is queued before logging, so WaitForMessage polling on another thread
             // can see it while the log row is still being marshalled to the UI thread. Every
             // DISCONNECT_IND is then answered with a message built from the received one,
             // including the ones the call test also waits for.
-            this.lastReceivedMessage = e.CapiMessage;
+            lock (this.receivedMessages)
+                this.receivedMessages.Enqueue(e.CapiMessage);
 
             this.AddMessageLogEntry(e);
 
@@ -462,16 +463,19 @@ namespace CapiControl
         /// </summary>
         private Belrinia.Capi.CapiMessage WaitForMessage(Belrinia.Capi.Enumerations.CapiCommand command, int timeout)
         {
-            // Clearing the field first means only messages received after this call can match. The
-            // timeout counts loop passes that each sleep at least 1 ms, so 3000 waits at least
-            // about three seconds. Zero or a negative value returns null at once.
-            this.lastReceivedMessage = null;
-
+            // Messages are taken from the queue in the order they arrived; those that do not match
+            // are dropped. A message that arrived after the previous wait, even before this call,
+            // can therefore match. The timeout counts loop passes that each sleep at least 1 ms, so 3000
+            // waits at least about three seconds. Zero or a negative value returns null at once.
             while (timeout-- > 0)
             {
-                if (this.lastReceivedMessage != null)
-                    if (this.lastReceivedMessage.Command == command)
-                        return this.lastReceivedMessage;
+                lock (this.receivedMessages)
+                    while (this.receivedMessages.Count > 0)
+                    {
+                        Belrinia.Capi.CapiMessage message = this.receivedMessages.Dequeue();
+                        if (message.Command == command)
+                            return message;
+                    }
 
                 Thread.Sleep(1);
             }
