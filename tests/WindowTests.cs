@@ -32,6 +32,21 @@ namespace CapiControl.Tests
         }
 
         [Fact]
+        public void CopyAndClearTheLog()
+        {
+            using (Window window = new Window())
+            {
+                window.Click("buttonCapiTest");
+                window.Click("buttonCopyToClipboard");
+                Assert.Equal(string.Concat(window.Rows.Select(row => row + "\n")), Clipboard.GetText());
+                window.Click("buttonClearView");
+                Assert.Empty(window.Rows);
+                // Copying the empty log throws nothing.
+                window.Click("buttonCopyToClipboard");
+            }
+        }
+
+        [Fact]
         public void InitializeLoggingAndTheCallTestWithoutConnection()
         {
             using (Window window = new Window())

@@ -449,12 +449,14 @@ namespace CapiControl
         private void buttonCopyToClipboard_Click(object sender, EventArgs e)
         {
             // Each row becomes its five cells joined by tab characters and ended by a newline. A
-            // free-text row therefore yields the time, three empty cells and the message.
+            // free-text row therefore yields the time, three empty cells and the message. An empty
+            // list copies nothing, as the clipboard takes no empty text.
             StringBuilder content = new StringBuilder();
             foreach (ListViewItem line in this.listViewCapiLog.Items)
                 content.Append(line.SubItems[0].Text + "\t" + line.SubItems[1].Text + "\t" + line.SubItems[2].Text + "\t" + line.SubItems[3].Text + "\t" + line.SubItems[4].Text + "\n");
 
-            Clipboard.SetText(content.ToString());
+            if (content.Length > 0)
+                Clipboard.SetText(content.ToString());
         }
 
 
