@@ -3,7 +3,8 @@
  * wrapper instance, logs every message the wrapper reports as sent or received, and runs a
  * repeated connect-and-disconnect call test. The wrapper instance lives in the capi field. The
  * CAPI-Test button creates it when there is none, the Initialize button replaces it, and the
- * listening, logging and call-test code all use whichever instance is current. Wrapper events may arrive off the UI thread, so both logging
+ * listening, logging and call-test code all use whichever instance is current. Wrapper events
+ * may arrive off the UI thread, so both logging
  * methods marshal themselves onto it before touching the list view. Other buttons copy the wrapper
  * files to a folder and register or unregister every wrapper DLL in the working directory with
  * COM+.
@@ -225,7 +226,7 @@ namespace CapiControl
 
             // Without a wrapper, a fresh instance is stored in capi and probed without calling
             // Initialize or attaching the message handlers. An initialized wrapper is probed as it
-            // is and goes on listening for the other buttons. Each of the five probes below follows the same
+            // is, still listening. Each of the five probes below follows the same
             // pattern: set the command label, clear lastException, build the result text, then log
             // either the result or the full exception in finally. A failing probe is logged and
             // the next probe still runs.
@@ -467,8 +468,9 @@ namespace CapiControl
         {
             // Messages are taken from the queue in the order they arrived; those that do not match
             // are dropped. A message that arrived after the previous wait, even before this call,
-            // can therefore match. The timeout counts loop passes that each sleep at least 1 ms, so 3000
-            // waits at least about three seconds. Zero or a negative value returns null at once.
+            // can therefore match. The timeout counts loop passes that each sleep at least 1 ms,
+            // so 3000 waits at least about three seconds. Zero or a negative value returns null
+            // at once.
             while (timeout-- > 0)
             {
                 lock (this.receivedMessages)
