@@ -370,7 +370,7 @@ namespace CapiControl
                     this.capi.StopListening();
                     this.capi.CapiMessageReceived -= new EventHandler<Belrinia.Capi.CapiMessageEventArgs>(this.capi_CapiMessageReceived);
                     this.capi.CapiMessageSent -= new EventHandler<Belrinia.Capi.CapiMessageEventArgs>(this.capi_CapiMessageSent);
-                    ((IDisposable)this.capi).Dispose();
+                    this.capi.Dispose();
                 }
 
                 // Create a new reference to the wrapper
@@ -516,7 +516,7 @@ namespace CapiControl
                     // A nonzero confirmation info ends the whole thread, so the remaining calls
                     // are not attempted. For a count of 5 that fails on the second call, calls
                     // three to five never run.
-                    if (messageCONNECT_REQ.ConfirmationInfo != (Belrinia.Capi.Enumerations.CapiResults)0)
+                    if (messageCONNECT_REQ.ConfirmationInfo != Belrinia.Capi.Enumerations.CapiResults.Ok)
                     {
                         // An error has been returned
                         // Stop further ado
@@ -590,7 +590,7 @@ namespace CapiControl
                     if (messageCONNECT_REQ.WaitForConfirmation(3000) == false)
                         continue;
 
-                    if (messageCONNECT_REQ.ConfirmationInfo != (Belrinia.Capi.Enumerations.CapiResults)0)
+                    if (messageCONNECT_REQ.ConfirmationInfo != Belrinia.Capi.Enumerations.CapiResults.Ok)
                         return;
 
                     // Answer the incoming call with a voice B channel
