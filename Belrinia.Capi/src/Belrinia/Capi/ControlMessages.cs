@@ -463,10 +463,9 @@ namespace Belrinia.Capi
 		{
 			this.Selector = ( FacilitySelector)this.ReadWord();
 			{
-			DataStructure fsParameters = base.ReadStructure();
-			this._parameters = fsParameters;
+			this._parameters = base.ReadStructure();
 			{
-			this._text = base.ReadString(fsParameters, 0); ;
+			this._text = base.ReadString(this._parameters, 0);
 			}
 			}
 			if(this.Selector == FacilitySelector.SupplementaryServices)
@@ -733,7 +732,7 @@ namespace Belrinia.Capi
 
 		protected override void ReadMessageData()
 		{
-			this._infoNumber = ( Int32)this.ReadWord();
+			this._infoNumber = this.ReadWord();
 			this._infoElement = base.ReadStructure();
 		}
 
@@ -937,7 +936,7 @@ namespace Belrinia.Capi
 		{
 			this.WriteDWord((uint)this._infoMask);
 			this.WriteDWord((uint)this._cipMask);
-			this.WriteDWord((uint)this._cipMask2);
+			this.WriteDWord(this._cipMask2);
 			this.WriteCallingPartyNumber(this._callingPartyNumber);
 			this.WritePartySubAddress(this._callingPartySubaddress);
 		}
@@ -979,12 +978,12 @@ namespace Belrinia.Capi
 
 		protected override void ReadMessageData()
 		{
-			this._manufacturerId = ( Int32)this.ReadDWord();
+			this._manufacturerId = this.ReadDWord();
 		}
 
 		protected override void WriteMessageData()
 		{
-			this.WriteDWord((uint)this._manufacturerId);
+			this.WriteDWord(this._manufacturerId);
 		}
 
 
@@ -1024,12 +1023,12 @@ namespace Belrinia.Capi
 
 		protected override void ReadMessageData()
 		{
-			this._manufacturerId = ( Int32)this.ReadDWord();
+			this._manufacturerId = this.ReadDWord();
 		}
 
 		protected override void WriteMessageData()
 		{
-			this.WriteDWord((uint)this._manufacturerId);
+			this.WriteDWord(this._manufacturerId);
 		}
 
 
@@ -1069,12 +1068,12 @@ namespace Belrinia.Capi
 
 		protected override void ReadMessageData()
 		{
-			this._manufacturerId = ( Int32)this.ReadDWord();
+			this._manufacturerId = this.ReadDWord();
 		}
 
 		protected override void WriteMessageData()
 		{
-			this.WriteDWord((uint)this._manufacturerId);
+			this.WriteDWord(this._manufacturerId);
 		}
 
 
@@ -1114,12 +1113,12 @@ namespace Belrinia.Capi
 
 		protected override void ReadMessageData()
 		{
-			this._manufacturerId = ( Int32)this.ReadDWord();
+			this._manufacturerId = this.ReadDWord();
 		}
 
 		protected override void WriteMessageData()
 		{
-			this.WriteDWord((uint)this._manufacturerId);
+			this.WriteDWord(this._manufacturerId);
 		}
 
 
