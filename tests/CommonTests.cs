@@ -8,7 +8,7 @@ using Xunit;
 namespace CapiControl.Tests
 {
     /// <summary>
-    /// The Common tab's jobs, through its buttons, on the COM+ stand-in.
+    /// What the Common tab does, through its buttons, on the COM+ stand-in.
     /// </summary>
     public class CommonTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace CapiControl.Tests
 {
     /// <summary>
-    /// The CAPI-Modul and CAPI-Tests jobs, through the window's buttons, on the device stand-in.
+    /// What the CAPI-Modul and CAPI-Tests tabs do, through the window's buttons, on the device stand-in.
     /// </summary>
     public class WindowTests
     {
